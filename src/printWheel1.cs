@@ -1,0 +1,351 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.Networking;
+using UnityEngine.UI;
+using UnityEngine;
+using TMPro;
+using System;
+using System.IO;
+using UnityEngine.EventSystems;
+using Debug = UnityEngine.Debug;
+using System.Diagnostics;
+using iTextSharp;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using iTextSharp.text.xml;
+
+public class printWheel1: MonoBehaviour
+{
+    public string path;
+    public mainLogicATwoWheel1 wheelrotation;
+    public long codeDemo;
+    private string columns;
+    public string CurrentDataPath;
+    public rePrintTwelve[] reprintObj;
+    private string fileName;
+    rePrintTwelve reprintT;
+    // Start is called before the first frame update
+    void Start(){}
+    public void reprint()
+    {
+        DirectoryInfo dir = new DirectoryInfo(Application.dataPath + "/printHistory/wheel/");
+        int count = 0;
+        int count5 = 0;
+        List<FileInfo> finfo = new List<FileInfo>();
+        foreach (var fl in dir.GetFiles("*.pdf"))
+        {
+            finfo.Add(fl);
+            if (count5 > 7)
+            {
+                count++;
+            }
+            count5++;
+        }
+        if(count > 0)
+        {
+            for (int y = 0; y < count; y++)
+            {
+                finfo[y].Delete();
+            }
+        }
+        List<FileInfo> fInfo = new List<FileInfo>(8);
+        foreach (var fl in dir.GetFiles("*.pdf"))
+        {
+            fInfo.Add(fl);
+        }
+        count = 0;
+        for (int f = fInfo.Count - 1; f >= 0; f--)
+        {
+            
+            Debug.Log(f);
+            reprintObj[count].dataPath = fInfo[f].DirectoryName + "/" + fInfo[f].Name;
+            if (fInfo[f].Name.Contains("rep") || fInfo[f].Name.Contains("del"))
+            {
+                reprintObj[count].button.interactable = false;
+            }
+            else
+            {
+                reprintObj[count].button.interactable = true;
+            }
+            string somethin = fInfo[f].Name.Substring(0, fInfo[f].Name.Length - 4).Replace("_", ":").Replace("(", "           ");
+            reprintObj[count].textName.text = somethin;
+            count++;
+        }
+    }
+    public void closePrint()
+    {
+        CurrentDataPath = null;
+        wheelrotation.reprintObj.SetActive(false);
+    }
+    public void pathSelect()
+    {
+        reprintT = EventSystem.current.currentSelectedGameObject.GetComponent<rePrintTwelve>();
+        CurrentDataPath = reprintT.dataPath;
+        fileName = reprintT.textName.text;
+    }
+    public void ReprintButton()
+    {
+        reprintT.button.interactable = false;
+        if (File.Exists(CurrentDataPath))
+        {
+            Debug.Log("file found");
+        }
+        else
+        {
+            Debug.Log("file not found");
+            return;
+        }
+        try
+        {
+            Process process = new Process();
+            process.StartInfo = new ProcessStartInfo()
+            {
+                CreateNoWindow = true,
+                WindowStyle = ProcessWindowStyle.Normal,
+                UseShellExecute = true,
+                FileName = CurrentDataPath,
+                Verb = "Print",
+            };
+            process.Start();
+            process.EnableRaisingEvents = true;
+            process.Exited += (sender, e) =>
+            {
+                string copyName = CurrentDataPath.Substring(0, CurrentDataPath.Length - 4);
+                File.Move(CurrentDataPath, copyName + "  reprinted.pdf");
+            };
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(ex);
+        }
+    }
+    private int noOfAns = 90;
+    string threeGap = "     ";
+    string fourGap = "    ";
+    string fiveGap = " ";
+    public void GenerateFile()
+    {
+        path = Application.dataPath + "/printHistory/wheel/" + wheelrotation.ticketNumprint + "(" +
+                wheelrotation.dateValue5.ToString("h_mm") + "(" + wheelrotation.betMoneyTarget.ToString() + "(.pdf";
+        using (FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write))
+        {
+            // Create an instance of the document class which represents the PDF document itself.
+            Document document = new Document(new Rectangle(210, 800), 1, 1, 1, 1);
+            // Create an instance to the PDF file by creating an instance of the PDF
+            // Writer class, using the document and the filestrem in the constructor.
+            PdfWriter writer = iTextSharp.text.pdf.PdfWriter.GetInstance(document, fs);
+            document.Open();
+            document.NewPage();
+            iTextSharp.text.Font _standardFont = iTextSharp.text.FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.BLACK);
+            string wig1 = "Draw Time :";
+            string wig2 = this.wheelrotation.nextDrawText.text;
+            string wig3 = "        Date: ";
+            Paragraph wig = new Paragraph(string.Format(wig1 + wig2 + wig3 + DateTime.Today.Date, "0", ""), _standardFont);
+            wig.Alignment = Element.ALIGN_LEFT;
+            document.Add(wig);
+            wig = new Paragraph(string.Format("Ticket Number  : " + wheelrotation.ticketNumprint, "0", ""), _standardFont);
+            wig.Alignment = Element.ALIGN_LEFT;
+            document.Add(wig);
+            wig = new Paragraph(string.Format("                                    ", "0", ""), _standardFont);
+            wig.Alignment = Element.ALIGN_LEFT;
+            document.Add(wig);
+            wig = new Paragraph(string.Format("                                    ", "0", ""), _standardFont);
+            wig.Alignment = Element.ALIGN_LEFT;
+            document.Add(wig);
+            PdfContentByte cb = writer.DirectContent;
+
+            Barcode128 code128 = new Barcode128();
+            code128.TextAlignment = Element.ALIGN_LEFT;
+            code128.Code = (this.wheelrotation.ticketNumprint).ToString();
+            code128.StartStopText = false;
+            code128.CodeType = Barcode.EAN13;
+            code128.Extended = true;
+            iTextSharp.text.Image barcodeImage = code128.CreateImageWithBarcode
+                (cb, BaseColor.BLACK, BaseColor.BLACK);
+            wig = new Paragraph();
+            wig.Add(new Chunk(barcodeImage, 0, 0));
+            wig.Alignment = Element.ALIGN_LEFT;
+            document.Add(wig);
+
+            string wig11 = "DOP    :   ";
+            wig = new Paragraph(string.Format(wig11 + DateTime.Now, "0", ""), _standardFont);
+            wig.Alignment = Element.ALIGN_LEFT;
+            document.Add(wig);
+            wig = new Paragraph(string.Format("Retailer ID  : " + loginID.logedId + "    Wheel Game", "0", ""), _standardFont);
+            wig.Alignment = Element.ALIGN_LEFT;
+            document.Add(wig);
+
+            wig = new Paragraph(string.Format("-----------------------------------------------------------","0",""), _standardFont);
+            wig.Alignment = Element.ALIGN_LEFT;
+            document.Add(wig);
+            wig = new Paragraph(string.Format("Num       Qty         Num      Qty", "0", ""), _standardFont);
+            wig.Alignment = Element.ALIGN_LEFT;
+            document.Add(wig);
+            wig = new Paragraph(string.Format("-----------------------------------------------------------", "0", ""), _standardFont);
+            wig.Alignment = Element.ALIGN_LEFT;
+            document.Add(wig);
+            List<buttonHoldATwoWheel1> finalBet = new List<buttonHoldATwoWheel1>();
+            for (int i = 0; i < wheelrotation.all.Length; i++)
+            {
+                if(wheelrotation.all[i].Money > 0)
+                {
+                    finalBet.Add(wheelrotation.all[i]);
+                }
+            }
+                int i2 = 0;
+            iTextSharp.text.Font finalFont = iTextSharp.text.FontFactory.GetFont("Arial", 9, iTextSharp.text.Font.BOLD, BaseColor.BLACK);
+            for (int i = 0; i < finalBet.Count; i += 2)
+            {
+                i2 = i;
+                Debug.Log("why???");
+                wig = new Paragraph();
+                if (finalBet[i2].Money >= 1000)
+                {
+                    Debug.Log("whta?");
+                    if(i2 + 1 < finalBet.Count)
+                    {
+                        if (finalBet[i2].names.Length < 2)
+                        {
+                            columns = "  " + finalBet[i2].names + "        "
+                                             + finalBet[i2].Money.ToString() + "        " + finalBet[i2 + 1].names + "          " + finalBet[i2 + 1].Money.ToString();
+                        }
+                        else if (finalBet[i2 + 1].names.Length == 2)
+                        {
+                            columns = finalBet[i2].names + "         "
+                                            + finalBet[i2].Money.ToString() + "        " + finalBet[i2 + 1].names + "          " + finalBet[i2 + 1].Money.ToString();
+                        }
+                    }
+                    else
+                    {
+                        columns = " " + finalBet[i2].names + "          "
+                                            + finalBet[i2].Money.ToString();
+                    }
+                }
+                else if (finalBet[i2].Money >= 100)
+                {
+                    if (i2 + 1 < finalBet.Count)
+                    {
+                        if (finalBet[i2].names.Length < 2)
+                        {
+                            columns = "  " + finalBet[i2].names + "         "
+                                             + finalBet[i2].Money.ToString() + "          " + finalBet[i2 + 1].names + "        " + finalBet[i2 + 1].Money.ToString();
+                        }
+                        else if (finalBet[i2 + 1].names.Length == 2)
+                        {
+                            columns = finalBet[i2].names + "          "
+                                             + finalBet[i2].Money.ToString() + "       " + finalBet[i2 + 1].names + "        " + finalBet[i2 + 1].Money.ToString();
+                        }
+                    }
+                    else
+                    {
+                        columns = " " + finalBet[i2].names + "          "
+                                            + finalBet[i2].Money.ToString();
+                    }
+                }
+                else if (finalBet[i2].Money >= 10)
+                {
+                    if (i2 + 1 < finalBet.Count)
+                    {
+                        if (finalBet[i2].names.Length < 2)
+                        {
+                            columns = "  " + finalBet[i2].names + "        "
+                                             + finalBet[i2].Money.ToString() + "            " + finalBet[i2 + 1].names + "          " + finalBet[i2 + 1].Money.ToString();
+                        }
+                        else if (finalBet[i2 + 1].names.Length == 2)
+                        {
+                            columns = finalBet[i2].names + "          "
+                                            + finalBet[i2].Money.ToString() + "           " + finalBet[i2 + 1].names + "          " + finalBet[i2 + 1].Money.ToString();
+                        }
+                    }
+                    else
+                    {
+                        columns = "  " + finalBet[i2].names + "         "
+                                            + finalBet[i2].Money.ToString();
+                    }
+                }
+                else
+                {
+                    if (i2 + 1 < finalBet.Count)
+                    {
+                        if (finalBet[i2].names.Length < 2)
+                        {
+                            columns = "  " + finalBet[i2].names + "         "
+                                             + finalBet[i2].Money.ToString() + "             " + finalBet[i2 + 1].names + "         " + finalBet[i2 + 1].Money.ToString();
+                        }
+                        else if (finalBet[i2 + 1].names.Length == 2)
+                        {
+                            columns = finalBet[i2].names + "         "
+                                            + finalBet[i2].Money.ToString() + "            " + finalBet[i2 + 1].names + "        " + finalBet[i2 + 1].Money.ToString();
+                        }
+                    }
+                    else
+                    {
+                        columns = " " + finalBet[i2].names + "          "
+                                            + finalBet[i2].Money.ToString();
+                    }
+                    
+                }
+                wig.Add(new Phrase(columns, finalFont));
+                wig.Alignment = Element.ALIGN_LEFT;
+                document.Add(wig);
+
+                Debug.Log("image");
+                
+            }
+            wig = new Paragraph(string.Format("-----------------------------------------------------------", "0", ""), _standardFont);
+            wig.Alignment = Element.ALIGN_LEFT;
+            document.Add(wig);
+            wig = new Paragraph(string.Format("Points  : " + wheelrotation.betMoneyTarget.ToString(), "0", ""), _standardFont);
+            wig.Alignment = Element.ALIGN_LEFT;
+            document.Add(wig);
+            wig = new Paragraph(string.Format("FOR AMUSEMENT PURPOSE ONLY.", "0", ""), _standardFont);
+            wig.Alignment = Element.ALIGN_LEFT;
+            document.Add(wig);
+
+            //Step 5: Close the document
+            document.Close();
+            writer.Close();
+        }
+        PrintFiles();
+    }
+    void PrintFiles()
+    {
+        Debug.Log(path);
+        if(path == null)
+        { return; }
+        if (File.Exists(path))
+        {
+            Debug.Log("file found");
+        }
+        else
+        {
+            Debug.Log("file not found");
+            return;
+        }
+        try
+        {
+            Process process = new Process();
+            process.StartInfo = new ProcessStartInfo()
+            {
+                CreateNoWindow = true,
+                WindowStyle = ProcessWindowStyle.Normal,
+                UseShellExecute = true,
+                FileName = path,
+                Verb = "Print",
+            };
+            process.Start();
+        }
+        catch (Exception e)
+        {
+            Debug.Log(e);
+        }
+    }
+    public void ViewFile()
+    {
+        if(CurrentDataPath != null)
+        {
+            Application.OpenURL(CurrentDataPath);
+        }
+        
+    }
+}
