@@ -766,8 +766,8 @@ public class menuCombine : MonoBehaviour
             File.Delete(path);
         }
         path = Application.dataPath + "/printlp.pdf";
-        var font = iTextSharp.text.FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK);
-        var fontTwo = iTextSharp.text.FontFactory.GetFont("Arial", 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK);
+        var font = iTextSharp.text.FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black);
+        var fontTwo = iTextSharp.text.FontFactory.GetFont("Arial", 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black);
         
         
         
@@ -1438,7 +1438,7 @@ public class menuCombine : MonoBehaviour
                         barcode.StartStopText = false;
                         barcode.CodeType = iTextSharp.text.pdf.Barcode128.CODE128;
                         barcode.Extended = true;
-                        var codeEmage = barcode.CreateImageWithBarcode(content, iTextSharp.text.BaseColor.BLACK, iTextSharp.text.BaseColor.BLACK);
+                        var codeEmage = barcode.CreateImageWithBarcode(content, iTextSharp.text.BaseColor.Black, iTextSharp.text.BaseColor.Black);
                         paragraph = new iTextSharp.text.Paragraph();
                         paragraph.Add(new iTextSharp.text.Chunk(codeEmage, 0, 0));
                         paragraph.Alignment = iTextSharp.text.Element.ALIGN_LEFT;

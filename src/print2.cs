@@ -163,7 +163,7 @@ public class print2 : MonoBehaviour
             PdfWriter writer = PdfWriter.GetInstance(doc, fs);
             doc.Open();
             doc.NewPage();
-            iTextSharp.text.Font font1 = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.BLACK);
+            iTextSharp.text.Font font1 = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.Black);
             Paragraph p1;
             // This paragraph is overwritten before being added, so the login line never reaches
             // the document.
@@ -197,7 +197,7 @@ public class print2 : MonoBehaviour
                 CodeType = Barcode.EAN13,
                 Extended = true
             };
-            iTextSharp.text.Image _code128Image = _code128Barcode.CreateImageWithBarcode(cb, BaseColor.BLACK, BaseColor.BLACK);
+            iTextSharp.text.Image _code128Image = _code128Barcode.CreateImageWithBarcode(cb, BaseColor.Black, BaseColor.Black);
             p1 = new Paragraph();
             p1.Add(new Chunk(_code128Image, 0, 0));
             p1.Alignment = 0;
@@ -220,7 +220,7 @@ public class print2 : MonoBehaviour
             p1 = new Paragraph(string.Format("--------------------------------------------------------", new string[0]), font1);
             p1.Alignment = 0;
             doc.Add(p1);
-            iTextSharp.text.Font font = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.BLACK);
+            iTextSharp.text.Font font = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.Black);
 
             // Only entries with points above zero are printed; each index gets its own spacing so
             // the Qty column lines up under the header.

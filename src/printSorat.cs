@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using TMPro;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using iTextSharp.text.pdf.parser;
 using System.IO;
 using System;
 using UnityEngine.Networking;
@@ -188,9 +187,9 @@ public class printSorat : MonoBehaviour
             doc1.Open();
             doc1.NewPage();
 
-            iTextSharp.text.Font font = FontFactory.GetFont("Arial", 8, 1, BaseColor.BLACK);
+            iTextSharp.text.Font font = FontFactory.GetFont("Arial", 8, 1, BaseColor.Black);
 
-            Paragraph para = new Paragraph(string.Format("" + loginPanel.logedId + ""), font);
+            Paragraph para = new Paragraph(string.Format("" + loginID.logedId + ""), font);
             para.Alignment = (int)0;
             doc1.Add(para);
 
@@ -225,7 +224,7 @@ public class printSorat : MonoBehaviour
             code128.CodeType = Barcode.CODE128;
             code128.Extended = true;
 
-            iTextSharp.text.Image img = code128.CreateImageWithBarcode(cb, iTextSharp.text.BaseColor.BLACK, iTextSharp.text.BaseColor.BLACK);
+            iTextSharp.text.Image img = code128.CreateImageWithBarcode(cb, iTextSharp.text.BaseColor.Black, iTextSharp.text.BaseColor.Black);
 
             para = new Paragraph();
             para.Add(new Chunk(img, 0, 0));
@@ -257,7 +256,7 @@ public class printSorat : MonoBehaviour
             doc1.Add(para);
 
 
-            iTextSharp.text.Font font1 = FontFactory.GetFont("Arial", 16, 1, iTextSharp.text.BaseColor.BLACK);
+            iTextSharp.text.Font font1 = FontFactory.GetFont("Arial", 16, 1, iTextSharp.text.BaseColor.Black);
 
             for (int i = 0; i < wheelrotation.moneyclass.Length; i++)
             {

@@ -136,7 +136,7 @@ public class printWheel1: MonoBehaviour
             PdfWriter writer = iTextSharp.text.pdf.PdfWriter.GetInstance(document, fs);
             document.Open();
             document.NewPage();
-            iTextSharp.text.Font _standardFont = iTextSharp.text.FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.BLACK);
+            iTextSharp.text.Font _standardFont = iTextSharp.text.FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.Black);
             string wig1 = "Draw Time :";
             string wig2 = this.wheelrotation.nextDrawText.text;
             string wig3 = "        Date: ";
@@ -161,7 +161,7 @@ public class printWheel1: MonoBehaviour
             code128.CodeType = Barcode.EAN13;
             code128.Extended = true;
             iTextSharp.text.Image barcodeImage = code128.CreateImageWithBarcode
-                (cb, BaseColor.BLACK, BaseColor.BLACK);
+                (cb, BaseColor.Black, BaseColor.Black);
             wig = new Paragraph();
             wig.Add(new Chunk(barcodeImage, 0, 0));
             wig.Alignment = Element.ALIGN_LEFT;
@@ -193,7 +193,7 @@ public class printWheel1: MonoBehaviour
                 }
             }
                 int i2 = 0;
-            iTextSharp.text.Font finalFont = iTextSharp.text.FontFactory.GetFont("Arial", 9, iTextSharp.text.Font.BOLD, BaseColor.BLACK);
+            iTextSharp.text.Font finalFont = iTextSharp.text.FontFactory.GetFont("Arial", 9, iTextSharp.text.Font.BOLD, BaseColor.Black);
             for (int i = 0; i < finalBet.Count; i += 2)
             {
                 i2 = i;

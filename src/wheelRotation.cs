@@ -82,7 +82,7 @@ public class wheelRotation : MonoBehaviour
     public float winMoney;
     public float chipMoney;
 
-    public glowBG[] glowImage;
+    public blinkButton[] glowImage;
     public moneyClass[] moneyclass;
     public info Info;
 

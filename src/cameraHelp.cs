@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class cameraHelp : MonoBehaviour
+{
+    public bool startRace;
+}

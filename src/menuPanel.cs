@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class menuPanel : MonoBehaviour
+{
+    public static bool authenticate;
+}

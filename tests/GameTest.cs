@@ -1,0 +1,64 @@
+// Test helpers: each test gets the game server stand-in on a free port, a fresh copy of Assets, its own
+// PlayerPrefs file, and the start's Host, which builds the scenes as the game does.
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Networking;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+    protected readonly GameServer server;
+    protected readonly string assets;
+    protected readonly Host host;
+
+    protected GameTest(int drawSeconds = 300)
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        server = new GameServer(Path.Combine(AppContext.BaseDirectory, "users.csv"), drawSeconds);
+        server.Start(port);
+        UnityWebRequest.server = "http://localhost:" + port;
+
+        var root = new DirectoryInfo(AppContext.BaseDirectory);
+        while (!Directory.Exists(Path.Combine(root.FullName, "Assets", "Sprites"))) root = root.Parent;
+        assets = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"), "Assets");
+        foreach (var file in Directory.GetFiles(Path.Combine(root.FullName, "Assets"), "*", SearchOption.AllDirectories))
+        {
+            var copy = Path.Combine(assets, Path.GetRelativePath(Path.Combine(root.FullName, "Assets"), file));
+            Directory.CreateDirectory(Path.GetDirectoryName(copy));
+            File.Copy(file, copy);
+        }
+        Application.dataPath = assets;
+        PlayerPrefs.path = Path.Combine(assets, "..", "playerprefs.json");
+        host = new Host();
+    }
+
+    public void Dispose() => server.Stop();
+
+    /// <summary>What a logged-in player has when a screen starts: the id and the balance.</summary>
+    protected void LoggedIn(string id = "1001", float balance = 10000)
+    {
+        loginID.logedId = id;
+        buttonLogic.mainMoney = balance;
+    }
+
+    protected void Load(int scene)
+    {
+        host.Execute("load " + scene);
+        Assert.True(host.RunUntil(() => host.scene == scene, 5));
+    }
+
+    protected static void CallPrivate(object target, string method, params object[] args) =>
+        target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+
+    protected string[] Pdfs(string game) => Directory.GetFiles(Path.Combine(assets, "printHistory", game), "*.pdf").Select(Path.GetFileName).OrderBy(n => n).ToArray();
+}
