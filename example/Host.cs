@@ -22,7 +22,7 @@ public class Host
     {
         [0] = new[] { typeof(loginID) },
         [1] = new[] { typeof(menuCombine), typeof(passwordChange) },
-        [2] = new[] { typeof(wheelRotation), typeof(printSorat), typeof(info), typeof(recieveHelpSorat) },
+        [2] = new[] { typeof(wheelRotation), typeof(printSorat), typeof(info), typeof(recieveHelpSorat), typeof(buttonSprite), typeof(animDisable), typeof(frameRateOptiScript) },
         [5] = new[] { typeof(mainLogicATwoWheel1), typeof(printWheel1), typeof(wheelHitbox1) },
         [7] = new[] { typeof(mainLogicATwo2), typeof(print2), typeof(raceMain), typeof(horseSpeed), typeof(cameraHelp) },
     };
@@ -94,12 +94,14 @@ public class Host
     {
         if (scripts.TryGetValue(type, out var own)) return own;
         var holder = script.gameObject.GetComponent(type) == null ? script.gameObject : new GameObject(name);
-        return New(holder, type);
+        return New(holder, type, name);
     }
 
-    Component New(GameObject holder, Type type)
+    /// <summary>A new component; a picture gets a sprite of its own, named after it.</summary>
+    Component New(GameObject holder, Type type, string name)
     {
         var component = holder.AddComponent(type);
+        if (component is UnityEngine.UI.Image image) image.sprite = new Sprite { name = name };
         if (IsScript(type)) Fill(component);
         return component;
     }
@@ -110,7 +112,7 @@ public class Host
         var array = Array.CreateInstance(element, numbers);
         for (int i = 0; i < numbers; i++)
         {
-            if (typeof(Component).IsAssignableFrom(element)) array.SetValue(New(new GameObject(i.ToString()), element), i);
+            if (typeof(Component).IsAssignableFrom(element)) array.SetValue(New(new GameObject(i.ToString()), element, name + i), i);
             else if (element == typeof(GameObject)) array.SetValue(new GameObject(i.ToString()), i);
             else if (element == typeof(Sprite)) array.SetValue(new Sprite { name = name + i }, i);
             else if (element == typeof(string)) array.SetValue("", i);
@@ -188,8 +190,9 @@ public class Host
                     var selectedObject = (selected as Component)?.gameObject ?? selected as GameObject;
                     if (words.Length > 2) EventSystem.current.SetSelectedGameObject(selectedObject);
                     var method = target.GetType().GetMethod(words[1].Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                    bool wantsCollider = method.GetParameters().Length == 1;
-                    Call(target, method.Name, wantsCollider ? new object[] { selectedObject.GetComponent<Collider2D>() ?? selectedObject.AddComponent<Collider2D>() } : new object[0]);
+                    // A trigger gets the selected object's collider; a pointer handler gets a new event.
+                    Call(target, method.Name, method.GetParameters().Select(p => p.ParameterType == typeof(Collider2D)
+                        ? selectedObject.GetComponent<Collider2D>() ?? selectedObject.AddComponent<Collider2D>() : Activator.CreateInstance(p.ParameterType)).ToArray());
                     break;
                 case "key": EngineHost.PressKey(Enum.Parse<KeyCode>(words[1])); break;
                 case "pause": EngineHost.Pause(true); break;

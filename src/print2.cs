@@ -29,8 +29,8 @@ public class print2 : MonoBehaviour
     }
     /// <summary>
     /// Keeps at most eight PDFs in the folder, then fills one reprint slot per file, newest-sorted
-    /// name last so it lands in slot zero. With ten files, the first two returned by GetFiles are
-    /// deleted.
+    /// name last so it lands in slot zero. With ten files, the first two by name (the oldest tickets)
+    /// are deleted.
     /// </summary>
     public void reprint()
     {
@@ -38,7 +38,7 @@ public class print2 : MonoBehaviour
         int f = 0;
         int num = 0;
         List<FileInfo> list = new List<FileInfo>();
-        FileInfo[] files = directoryInfo.GetFiles("*.pdf");
+        FileInfo[] files = directoryInfo.GetFiles("*.pdf").OrderBy(f => f.Name, StringComparer.Ordinal).ToArray();
         foreach (FileInfo fileInfo in files)
         {
             list.Add(fileInfo);
@@ -53,14 +53,13 @@ public class print2 : MonoBehaviour
         {
             for (int j = 0; j < f; j++)
             {
-                // Deletes from the front of the GetFiles order, so which tickets survive depends
-                // on that order.
+                // Deletes from the front of the name order: the oldest tickets.
                 list[j].Delete();
             }
         }
         List<FileInfo> list2 = new List<FileInfo>(8);
         // Lists the folder again so the deletions above are reflected before the slots are filled.
-        FileInfo[] files2 = directoryInfo.GetFiles("*.pdf");
+        FileInfo[] files2 = directoryInfo.GetFiles("*.pdf").OrderBy(f => f.Name, StringComparer.Ordinal).ToArray();
         foreach (FileInfo item in files2)
         {
             list2.Add(item);

@@ -38,7 +38,7 @@ public class printSorat : MonoBehaviour
         int n1 = 0;
         int count = 0;
         List<FileInfo> printhistoryFiles = new List<FileInfo>();
-        foreach (FileInfo file in dinfo.GetFiles("*.pdf"))
+        foreach (FileInfo file in dinfo.GetFiles("*.pdf").OrderBy(f => f.Name, StringComparer.Ordinal))
 
         {
             printhistoryFiles.Add(file);
@@ -64,7 +64,7 @@ public class printSorat : MonoBehaviour
 
         List<FileInfo> printhistoryFilesReverse = new List<FileInfo>(8);
        
-        foreach (FileInfo file in dinfo.GetFiles("*.pdf"))
+        foreach (FileInfo file in dinfo.GetFiles("*.pdf").OrderBy(f => f.Name, StringComparer.Ordinal))
 
         {
             printhistoryFilesReverse.Add(file);

@@ -32,7 +32,7 @@ public class printWheel1: MonoBehaviour
         int count = 0;
         int count5 = 0;
         List<FileInfo> finfo = new List<FileInfo>();
-        foreach (var fl in dir.GetFiles("*.pdf"))
+        foreach (var fl in dir.GetFiles("*.pdf").OrderBy(f => f.Name, StringComparer.Ordinal))
         {
             finfo.Add(fl);
             if (count5 > 7)
@@ -49,7 +49,7 @@ public class printWheel1: MonoBehaviour
             }
         }
         List<FileInfo> fInfo = new List<FileInfo>(8);
-        foreach (var fl in dir.GetFiles("*.pdf"))
+        foreach (var fl in dir.GetFiles("*.pdf").OrderBy(f => f.Name, StringComparer.Ordinal))
         {
             fInfo.Add(fl);
         }

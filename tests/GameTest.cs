@@ -31,12 +31,11 @@ public abstract class GameTest : IDisposable
         var root = new DirectoryInfo(AppContext.BaseDirectory);
         while (!Directory.Exists(Path.Combine(root.FullName, "Assets", "Sprites"))) root = root.Parent;
         assets = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"), "Assets");
-        foreach (var file in Directory.GetFiles(Path.Combine(root.FullName, "Assets"), "*", SearchOption.AllDirectories))
-        {
-            var copy = Path.Combine(assets, Path.GetRelativePath(Path.Combine(root.FullName, "Assets"), file));
-            Directory.CreateDirectory(Path.GetDirectoryName(copy));
-            File.Copy(file, copy);
-        }
+        var original = Path.Combine(root.FullName, "Assets");
+        foreach (var folder in Directory.GetDirectories(original, "*", SearchOption.AllDirectories))
+            Directory.CreateDirectory(Path.Combine(assets, Path.GetRelativePath(original, folder)));
+        foreach (var file in Directory.GetFiles(original, "*.png", SearchOption.AllDirectories))
+            File.Copy(file, Path.Combine(assets, Path.GetRelativePath(original, file)));
         Application.dataPath = assets;
         PlayerPrefs.path = Path.Combine(assets, "..", "playerprefs.json");
         host = new Host();
@@ -54,7 +53,8 @@ public abstract class GameTest : IDisposable
     protected void Load(int scene)
     {
         host.Execute("load " + scene);
-        Assert.True(host.RunUntil(() => host.scene == scene, 5));
+        host.Step();
+        Assert.Equal(scene, host.scene);
     }
 
     protected static void CallPrivate(object target, string method, params object[] args) =>

@@ -185,10 +185,11 @@ namespace UnityEngine
             foreach (var behaviour in Behaviours()) behaviour.Call("OnApplicationPause", pause);
         }
 
-        /// <summary>Destroys every object that DontDestroyOnLoad did not keep, as loading a scene does; all of them when keepNone.</summary>
+        /// <summary>Destroys every object that DontDestroyOnLoad did not keep, as loading a scene does; with keepNone, all objects and coroutines, as a new start of the game.</summary>
         public static void DestroyScene(bool keepNone = false)
         {
             GameObject.live.RemoveAll(o => keepNone || !o.kept);
+            if (keepNone) coroutines.Clear();
         }
     }
 }

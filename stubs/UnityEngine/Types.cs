@@ -94,7 +94,7 @@ namespace UnityEngine
         public static string dataPath = Environment.GetEnvironmentVariable("UNITY_DATAPATH") ?? Path.GetFullPath("Assets");
         public static string productName => System.Diagnostics.Process.GetCurrentProcess().ProcessName;
         public static int targetFrameRate { get; set; } = -1;
-        public static bool isQuitting { get; internal set; }
+        public static bool isQuitting { get; set; }
         public static void Quit() { Debug.Log("Application.Quit"); isQuitting = true; }
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
     }
