@@ -37,6 +37,7 @@ public abstract class GameTest : IDisposable
         foreach (var file in Directory.GetFiles(original, "*.png", SearchOption.AllDirectories))
             File.Copy(file, Path.Combine(assets, Path.GetRelativePath(original, file)));
         Application.dataPath = assets;
+        Application.targetFrameRate = -1;
         PlayerPrefs.path = Path.Combine(assets, "..", "playerprefs.json");
         host = new Host();
     }
@@ -56,6 +57,16 @@ public abstract class GameTest : IDisposable
         host.Step();
         Assert.Equal(scene, host.scene);
     }
+
+    /// <summary>Waits, if need be, for a draw that has at least the seconds left.</summary>
+    protected void WaitForDrawWithSecondsLeft(int seconds)
+    {
+        long left = server.drawSeconds - DateTimeOffset.UtcNow.ToUnixTimeSeconds() % server.drawSeconds;
+        if (left < seconds) System.Threading.Thread.Sleep((int)(left * 1000) + 200);
+    }
+
+    /// <summary>The text that a PDF's first page draws, as its content stream holds it.</summary>
+    protected static string PdfText(string path) => System.Text.Encoding.Latin1.GetString(new iTextSharp.text.pdf.PdfReader(path).GetPageContent(1));
 
     protected static void CallPrivate(object target, string method, params object[] args) =>
         target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
