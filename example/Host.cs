@@ -85,6 +85,7 @@ public class Host
             if (type == typeof(string) && value == null) field.SetValue(script, "");
             else if (value == null && typeof(Component).IsAssignableFrom(type)) field.SetValue(script, Own(script, type, field.Name));
             else if (value == null && type == typeof(GameObject)) field.SetValue(script, new GameObject(field.Name));
+            else if (value == null && type == typeof(Sprite)) field.SetValue(script, new Sprite { name = field.Name });
             else if (type.IsArray && (value == null || ((Array)value).Length == 0)) field.SetValue(script, NewArray(type.GetElementType(), field.Name));
         }
     }
