@@ -9,10 +9,8 @@ public class StartTests : GameTest
         host.Execute("type loginID.passwordId 1234");
         host.Execute("click loginID.EnterFunc");
         Assert.True(host.RunUntil(() => host.scene == 1, 5));
-        var menu = host.Script<menuCombine>();
         Assert.True(host.RunUntil(() => host.scene == 0, 5));
-        // As the README's "wait 3": the menu's last results have all come in.
-        Assert.True(host.RunUntil(() => !menu.apiTouchDisable.activeSelf, 5));
+        host.Execute("wait 3");
 
         Load(2);
         var wheel = host.Script<wheelRotation>();

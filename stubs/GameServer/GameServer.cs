@@ -55,7 +55,8 @@ public class GameServer
                 HttpListenerContext context;
                 try { context = await listener.GetContextAsync(); }
                 catch (Exception) { return; }
-                Respond(context);
+                try { Respond(context); }
+                catch (Exception e) { Console.WriteLine("Game server stand-in: " + e); }
             }
         });
     }
@@ -78,6 +79,7 @@ public class GameServer
         context.Response.StatusCode = answer == null ? 404 : 200;
         var body = Encoding.UTF8.GetBytes(answer ?? "{}");
         context.Response.ContentType = "application/json";
+        context.Response.KeepAlive = false;
         context.Response.OutputStream.Write(body);
         context.Response.Close();
     }
