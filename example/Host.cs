@@ -32,6 +32,8 @@ public class Host
 
     readonly Dictionary<Type, Component> scripts = new Dictionary<Type, Component>();
     readonly Dictionary<Type, Array> sceneArrays = new Dictionary<Type, Array>();
+    // The scripts last built, by name: commands reach them after their scene has gone, as on the menu that the status check leaves.
+    readonly Dictionary<string, Component> built = new Dictionary<string, Component>();
     public readonly allval allVal;
     public int scene = -1;
     int marbleOver = -1;
@@ -58,6 +60,7 @@ public class Host
         marbleOver = -1;
         foreach (var type in scenes[number]) scripts[type] = new GameObject(type.Name).AddComponent(type);
         foreach (var script in scripts.Values.ToList()) Fill(script);
+        foreach (var script in scripts.Values) built[script.GetType().Name] = script;
         if (Script<wheelRotation>() is wheelRotation wheel)
             for (int i = 0; i < numbers; i++) wheel.rotateHelp[i] = (360 - 30 * i) % 360;
         if (Script<menuCombine>() is menuCombine menu)
@@ -212,23 +215,26 @@ public class Host
 
     static readonly Regex step = new Regex(@"^(\w+)(?:\[(\d+)\])?$");
 
-    /// <summary>Follows a path to its value; with a value to set, sets the last field to it.</summary>
+    /// <summary>Follows a path of fields and properties to its value; with a value to set, sets the last one to it.</summary>
     public object Get(string path, string text = null)
     {
         var parts = path.Split('.');
-        object current = scripts.Values.FirstOrDefault(s => s.GetType().Name == parts[0])
-            ?? (object)(parts[0] == "allVal" ? allVal : throw new ArgumentException("no script " + parts[0] + " in this scene"));
+        object current = parts[0] == "allVal" ? allVal : built.TryGetValue(parts[0], out var script) ? script : throw new ArgumentException("no script " + parts[0] + " was built");
         for (int i = 1; i < parts.Length; i++)
         {
             var match = step.Match(parts[i]);
-            var field = current.GetType().GetField(match.Groups[1].Value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                ?? throw new ArgumentException("no field " + parts[i]);
-            if (text != null && i == parts.Length - 1 && !match.Groups[2].Success && !typeof(Component).IsAssignableFrom(field.FieldType))
+            const BindingFlags members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            var field = current.GetType().GetField(match.Groups[1].Value, members);
+            var property = field == null ? current.GetType().GetProperty(match.Groups[1].Value, members) : null;
+            var type = field?.FieldType ?? property?.PropertyType ?? throw new ArgumentException("no field " + parts[i]);
+            if (text != null && i == parts.Length - 1 && !match.Groups[2].Success && !typeof(Component).IsAssignableFrom(type))
             {
-                field.SetValue(current, field.FieldType == typeof(DateTime) ? DateTime.Parse(text) : Convert.ChangeType(text, field.FieldType, CultureInfo.InvariantCulture));
+                var value = type == typeof(DateTime) ? DateTime.Parse(text) : Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+                if (field != null) field.SetValue(current, value);
+                else property.SetValue(current, value);
                 return null;
             }
-            current = field.GetValue(current);
+            current = field != null ? field.GetValue(current) : property.GetValue(current);
             if (match.Groups[2].Success) current = ((Array)current).GetValue(int.Parse(match.Groups[2].Value));
         }
         if (text != null)
