@@ -138,9 +138,11 @@ namespace UnityEngine
     {
         internal IEnumerator body;
         internal bool done;
+        internal int steppedAt;
 
         internal void Step()
         {
+            steppedAt = EngineHost.frameCount;
             if ((body.Current as YieldInstruction)?.keepWaiting == true) return;
             try { done = !body.MoveNext(); }
             catch (Exception e) { Debug.Log(e); done = true; }
@@ -152,6 +154,7 @@ namespace UnityEngine
     {
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static DateTime lastFrame = DateTime.Now;
+        internal static int frameCount;
 
         public static void Frame()
         {
@@ -159,6 +162,7 @@ namespace UnityEngine
             Time.deltaTime = Math.Min((float)(now - lastFrame).TotalSeconds, 1 / 3f); // Unity's maximumDeltaTime
             Time.time += Time.deltaTime;
             lastFrame = now;
+            frameCount++;
             var behaviours = Behaviours();
             foreach (var behaviour in behaviours.Where(b => !b.started))
             {
@@ -166,7 +170,8 @@ namespace UnityEngine
                 behaviour.Call("Start");
             }
             foreach (var behaviour in behaviours) behaviour.Call("Update");
-            foreach (var coroutine in coroutines.ToList()) coroutine.Step();
+            // A coroutine that ran during this frame goes on in the next one.
+            foreach (var coroutine in coroutines.Where(c => c.steppedAt < frameCount).ToList()) coroutine.Step();
             coroutines.RemoveAll(c => c.done);
             Input.pressed.Clear();
             var scene = SceneManager.pending;
