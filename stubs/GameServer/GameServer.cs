@@ -96,12 +96,16 @@ public class GameServer
         return result;
     }
 
+    /// <summary>What a ticket wins: the points on its draw's result times the payout, once the draw has closed.</summary>
+    float Win(string game, Ticket ticket, long open) => ticket.draw < open ? ticket.bets.GetValueOrDefault(Result(game, ticket.draw)) * payout : 0;
+
     float Balance(string user) => accounts.TryGetValue(user ?? "", out var account) ? account.balance : 0;
 
     string Answer(string game, string endpoint, NameValueCollection q)
     {
         Account account;
         Ticket ticket;
+        long open = OpenDraw();
         switch (endpoint)
         {
             case "LoginClient":
@@ -112,7 +116,6 @@ public class GameServer
                 if (changed) account.password = q["newpassword"];
                 return Json(new { api_result = new[] { new { Column1 = changed ? "Password updated." : "Old password is wrong." } } });
             case "Fun_sp_last5result":
-                long open = OpenDraw();
                 return Json(new
                 {
                     api_result = Enumerable.Range(1, 12).Select(back => open - back).Select(draw => new
@@ -128,11 +131,11 @@ public class GameServer
                 return Json(new { SaveTicket_Generatenew2_result = new[] { new { Ticket_Number = (++lastTicketNumber).ToString() } } });
             case "SaveTicket_advance10":
                 float total = float.Parse(q["totalpoints"] ?? "0", CultureInfo.InvariantCulture);
-                bool saved = accounts.TryGetValue(q["retailerid"] ?? "", out account) && q["drawid"] == OpenDraw().ToString()
+                bool saved = accounts.TryGetValue(q["retailerid"] ?? "", out account) && q["drawid"] == open.ToString()
                     && total > 0 && total <= account.balance && q["ticketnumber"] != null && !tickets.ContainsKey((game, q["ticketnumber"]));
                 if (saved)
                 {
-                    ticket = new Ticket { number = q["ticketnumber"], user = q["retailerid"], draw = OpenDraw(), total = total };
+                    ticket = new Ticket { number = q["ticketnumber"], user = q["retailerid"], draw = open, total = total };
                     var numbers = (q["number"] ?? "").Split(',');
                     var quantities = (q["qty"] ?? "").Split(',');
                     for (int i = 0; i < Math.Min(numbers.Length, quantities.Length); i++)
@@ -144,29 +147,29 @@ public class GameServer
                 return Json(new { api_result = new[] { new { Balance = Balance(q["retailerid"]), Status = saved ? "True" : "False" } } });
             case "Get_TICKETDETAILS":
                 tickets.TryGetValue((game, q["TICKETNUMBER"] ?? ""), out ticket);
-                float win = ticket != null && ticket.draw < OpenDraw() ? ticket.bets.GetValueOrDefault(Result(game, ticket.draw)) * payout : 0;
+                float win = ticket == null ? 0 : Win(game, ticket, open);
                 string narration = ticket == null ? "INVALID TICKET"
                     : ticket.user != q["username"] ? "INVALID COUNTER"
                     : ticket.deleted ? "DELETED"
-                    : ticket.draw >= OpenDraw() ? "RESULT NOT DECLARED"
+                    : ticket.draw >= open ? "RESULT NOT DECLARED"
                     : ticket.claimed ? "ALREADY CLAIMED,Claimed " + win + " on " + ticket.claimedAt.ToString("yyyy-MM-dd HH:mm")
                     : win > 0 ? "YOU WIN," + Result(game, ticket.draw)
                     : "YOU LOSE";
                 return Json(new { Get_TICKETDETAILS_Result = new[] { new { WINAMOUNT = narration.StartsWith("YOU WIN") ? win : 0, STATUS = narration.Split(',')[0], NARRATION = narration } } });
             case "Get_ClaimDetails":
                 tickets.TryGetValue((game, q["TICKETNUMBER"] ?? ""), out ticket);
-                bool paid = ticket != null && ticket.user == q["username"] && !ticket.deleted && !ticket.claimed && ticket.draw < OpenDraw()
-                    && ticket.bets.GetValueOrDefault(Result(game, ticket.draw)) > 0;
+                float prize = ticket == null ? 0 : Win(game, ticket, open);
+                bool paid = prize > 0 && ticket.user == q["username"] && !ticket.deleted && !ticket.claimed;
                 if (paid)
                 {
                     ticket.claimed = true;
                     ticket.claimedAt = DateTime.Now;
-                    accounts[ticket.user].balance += ticket.bets[Result(game, ticket.draw)] * payout;
+                    accounts[ticket.user].balance += prize;
                 }
                 return Json(new { Get_ClaimDetails_Result = new[] { new { Status = paid ? "True" : "False", BALANCE_POINTS = Balance(q["username"]) } } });
             case "Fun_delete_last_ticket":
                 tickets.TryGetValue((game, q["drawid"] ?? ""), out ticket);
-                bool cancelled = ticket != null && ticket.user == q["retailerid"] && !ticket.deleted && ticket.draw == OpenDraw();
+                bool cancelled = ticket != null && ticket.user == q["retailerid"] && !ticket.deleted && ticket.draw == open;
                 if (cancelled)
                 {
                     ticket.deleted = true;
