@@ -275,8 +275,9 @@ public class SoratDrawTests : SoratTest
         StartScreen();
         Bet(4);
         Assert.True(host.RunUntil(() => wheel.glow.bools.GetValueOrDefault("glowTrig"), 10));
-        Assert.True(host.RunUntil(() => wheel.touchDisable.activeSelf, 8));
-        Assert.False(wheel.glow.bools["glowTrig"]);
+        // At 10 seconds the glow goes off and touch is locked, both at once.
+        Assert.True(host.RunUntil(() => !wheel.glow.bools["glowTrig"], 8));
+        Assert.True(wheel.touchDisable.activeSelf);
         Assert.Equal(0, wheel.moneyclass[4].money);
         Assert.Equal("10000", wheel.mainMoneytext.text);
 
