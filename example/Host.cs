@@ -29,6 +29,11 @@ public class Host
     static readonly string[] horseNames = { "Thunder", "Blaze", "Comet", "Storm", "Arrow", "Spirit", "Midnight", "Shadow", "Rocket", "Flash", "Ranger", "Duke" };
     static readonly string[] aTwoNames = { "A1", "A2", "B1", "B2", "C1", "C2", "D1", "D2", "E1", "E2", "F1", "F2" };
     const int numbers = 12;
+    // Scenes 5 (Wheel) and 7 (Horse) have ten numbers and ten horses.
+    static readonly int[] tenNumbers = { 5, 7 };
+    // What the scripts only show on an event starts hidden.
+    static readonly HashSet<string> hidden = new HashSet<string> { "exclam", "passwordChanged", "touchDisable", "anim", "ticketInfoText", "settingPanel",
+        "reprintObj", "exitPrompt", "resultScreen", "highlights", "disableGlow", "glow", "cineCamera", "finalObj", "OpenDoors" };
 
     readonly Dictionary<Type, Component> scripts = new Dictionary<Type, Component>();
     readonly Dictionary<Type, Array> sceneArrays = new Dictionary<Type, Array>();
@@ -37,6 +42,7 @@ public class Host
     public readonly allval allVal;
     public int scene = -1;
     int marbleOver = -1;
+    int count = numbers;
 
     public Host()
     {
@@ -58,6 +64,7 @@ public class Host
         scripts.Clear();
         sceneArrays.Clear();
         marbleOver = -1;
+        count = tenNumbers.Contains(number) ? 10 : numbers;
         foreach (var type in scenes[number]) scripts[type] = new GameObject(type.Name).AddComponent(type);
         foreach (var script in scripts.Values.ToList()) Fill(script);
         foreach (var script in scripts.Values) built[script.GetType().Name] = script;
@@ -87,7 +94,7 @@ public class Host
             var value = field.GetValue(script);
             if (type == typeof(string) && value == null) field.SetValue(script, "");
             else if (value == null && typeof(Component).IsAssignableFrom(type)) field.SetValue(script, Own(script, type, field.Name));
-            else if (value == null && type == typeof(GameObject)) field.SetValue(script, new GameObject(field.Name));
+            else if (value == null && type == typeof(GameObject)) field.SetValue(script, Hidden(new GameObject(field.Name), field.Name));
             else if (value == null && type == typeof(Sprite)) field.SetValue(script, new Sprite { name = field.Name });
             else if (type.IsArray && (value == null || ((Array)value).Length == 0)) field.SetValue(script, NewArray(type.GetElementType(), field.Name));
         }
@@ -97,7 +104,7 @@ public class Host
     Component Own(Component script, Type type, string name)
     {
         if (scripts.TryGetValue(type, out var own)) return own;
-        var holder = script.gameObject.GetComponent(type) == null ? script.gameObject : new GameObject(name);
+        var holder = script.gameObject.GetComponent(type) == null ? script.gameObject : Hidden(new GameObject(name), name);
         return New(holder, type, name);
     }
 
@@ -113,16 +120,22 @@ public class Host
     Array NewArray(Type element, string name)
     {
         if (IsScript(element) && sceneArrays.TryGetValue(element, out var shared)) return shared;
-        var array = Array.CreateInstance(element, numbers);
-        for (int i = 0; i < numbers; i++)
+        var array = Array.CreateInstance(element, count);
+        for (int i = 0; i < count; i++)
         {
             if (typeof(Component).IsAssignableFrom(element)) array.SetValue(New(new GameObject(i.ToString()), element, name + i), i);
-            else if (element == typeof(GameObject)) array.SetValue(new GameObject(i.ToString()), i);
+            else if (element == typeof(GameObject)) array.SetValue(Hidden(new GameObject(i.ToString()), name), i);
             else if (element == typeof(Sprite)) array.SetValue(new Sprite { name = name + i }, i);
             else if (element == typeof(string)) array.SetValue("", i);
         }
         if (IsScript(element)) sceneArrays[element] = array;
         return array;
+    }
+
+    static GameObject Hidden(GameObject created, string name)
+    {
+        created.SetActive(!hidden.Contains(name));
+        return created;
     }
 
     /// <summary>One frame: the Sorat marble's trigger first, as physics runs before Update, then the engine's frame.</summary>

@@ -17,9 +17,10 @@ public class HorseTests : GameTest
     [Fact]
     public void OneSecondAfterEnableTheHorsesRunAndAreOrderedFarthestFirst()
     {
-        race.OpenDoors.SetActive(false);
         host.Step();
         Assert.False(race.horsespeed[0].startRace);
+        Assert.False(race.OpenDoors.activeSelf);
+        Assert.Equal(10, race.horsespeed.Length);
         Assert.True(host.RunUntil(() => race.horsespeed.All(h => h.startRace), 2));
         Assert.All(race.horsespeed, h => Assert.InRange(h.speed, 4.5f, 5.2f));
         Assert.True(race.OpenDoors.activeSelf);
@@ -99,12 +100,12 @@ public class WheelTests : GameTest
     [Fact]
     public void WheelTicketPdfHasTheBetsInTwoColumnsAndReprintListsIt()
     {
-        foreach (var line in new[] { "ticketNumprint 179700000011", "dateValue5 2026-12-14 9:40", "betMoneyTarget 1210", "nextDrawText 9:40", "all[3].Money 10", "all[7].Money 200", "all[11].Money 1000" })
+        foreach (var line in new[] { "ticketNumprint 179700000011", "dateValue5 2026-12-14 9:40", "betMoneyTarget 1210", "nextDrawText 9:40", "all[3].Money 10", "all[7].Money 200", "all[9].Money 1000" })
             host.Execute("type mainLogicATwoWheel1." + line);
         host.Execute("click printWheel1.GenerateFile");
         Assert.Equal("179700000011(9_40(1210(.pdf", Pdfs("wheel").Single());
         var text = PdfText(Path.Combine(assets, "printHistory", "wheel", Pdfs("wheel").Single()));
-        foreach (var expected in new[] { "(Ticket Number  : 179700000011)", "(Retailer ID  : 1001    Wheel Game)", "(  3        10            7          200)", "( 11          1000)", "(Points  : 1210)" })
+        foreach (var expected in new[] { "(Ticket Number  : 179700000011)", "(Retailer ID  : 1001    Wheel Game)", "(  3        10            7          200)", "( 9          1000)", "(Points  : 1210)" })
             Assert.Contains(expected, text);
 
         var print = host.Script<printWheel1>();

@@ -59,6 +59,7 @@ public class LoginTests : GameTest
     [Fact]
     public void WrongPasswordShowsExclamAndEmptyFieldsSendNothing()
     {
+        Assert.False(Login.exclam.activeSelf);
         LogIn("1001", "wrong");
         Assert.True(host.RunUntil(() => Login.exclam.activeSelf, 5));
         host.RunUntil(() => false, 1.5);
@@ -102,7 +103,6 @@ public class PasswordTests : GameTest
         LoggedIn("1002", 5000);
         Load(1);
         Panel = host.Script<passwordChange>();
-        Panel.passwordChanged.SetActive(false);
     }
 
     [Fact]
