@@ -15,13 +15,13 @@ public class loginID: MonoBehaviour
     public GameObject exclam;
     public static string logedId;
 
-    public static string url = "http://api38.sample-host.example/Home/";
+    public static string url = "https://api38.sample-host.example/Home/";
 
-    public static string urlTwo = "http://ftapi.sample-host.example/Home/";
+    public static string urlTwo = "https://ftapi.sample-host.example/Home/";
 
-    public static string urlThree = "http://diceapi.sample-host.example/Home/";
+    public static string urlThree = "https://diceapi.sample-host.example/Home/";
 
-    public static string urlFour = "http://ng2api1.sample-host.example/Home/";
+    public static string urlFour = "https://ng2api1.sample-host.example/Home/";
 
     public static string password;
 
@@ -75,7 +75,7 @@ public class loginID: MonoBehaviour
     public static float balanceID, recievedpoints, sentPoints;
     public void Start()
     {
-        urlFour = "http://ng2api1.sample-host.example/Home/";
+        urlFour = "https://ng2api1.sample-host.example/Home/";
         int count = 0;
         foreach (System.Diagnostics.Process p in System.Diagnostics.Process.GetProcesses())
         {
@@ -139,15 +139,19 @@ public class loginID: MonoBehaviour
 
     IEnumerator logInCall(string userName, string passwordText )
     {
-        urlFour = "http://ng2api1.sample-host.example/Home/";
+        urlFour = "https://ng2api1.sample-host.example/Home/";
         
         imei = SystemInfo.deviceUniqueIdentifier;
         loginObj loginInfo = new loginObj();
         Debug.Log(urlFour + "LoginClient/?username=" + userName + "&password=***" + "&IMEIno=" + imei + "&mobiledesc=" + ram);
-        UnityWebRequest www = UnityWebRequest.Get(urlFour+ "LoginClient/?username=" + UnityWebRequest.EscapeURL(userName) + "&password=" + UnityWebRequest.EscapeURL(passwordText) + "&IMEIno=" + imei + "&mobiledesc=" + ram);
+        WWWForm form = new WWWForm();
+        form.AddField("username", userName);
+        form.AddField("password", passwordText);
+        form.AddField("IMEIno", imei);
+        form.AddField("mobiledesc", ram);
+        using UnityWebRequest www = UnityWebRequest.Post(urlFour + "LoginClient/", form);
         yield return www.SendWebRequest();
         Debug.Log(www.downloadHandler.text);
-        loginInfo = JsonUtility.FromJson<loginObj>(www.downloadHandler.text);
 
         if (www.error != null)
         {
@@ -155,6 +159,7 @@ public class loginID: MonoBehaviour
         }
         else
         {
+            loginInfo = JsonUtility.FromJson<loginObj>(www.downloadHandler.text);
             if (loginInfo.LoginClient_Result[0].Status)
             {
                 buttonLogic.mainMoney = loginInfo.LoginClient_Result[0].BALANCE_POINTS;

@@ -39,15 +39,24 @@ public class passwordChange : MonoBehaviour
         passwordObj passinfo = new passwordObj();
 
         //Send Api request to change the password
-        UnityWebRequest www = UnityWebRequest.Get("http://api.game-server.example/Home/Fun_Change_Password/?retailerid=" + loginID.logedId + "&oldpassword=" + UnityWebRequest.EscapeURL(oldPassword.text) +"&newpassword="+UnityWebRequest.EscapeURL(newPassword.text));
-        Debug.Log("http://api.game-server.example/Home/Fun_Change_Password/?retailerid=" + loginID.logedId);
+        WWWForm form = new WWWForm();
+        form.AddField("retailerid", loginID.logedId);
+        form.AddField("oldpassword", oldPassword.text);
+        form.AddField("newpassword", newPassword.text);
+        using UnityWebRequest www = UnityWebRequest.Post("https://api.game-server.example/Home/Fun_Change_Password/", form);
+        Debug.Log("https://api.game-server.example/Home/Fun_Change_Password/?retailerid=" + loginID.logedId);
         yield return www.SendWebRequest();
         Debug.Log(www.downloadHandler.text);
+        if (www.error != null)
+        {
+            passResult.text = www.error;
+            yield break;
+        }
         //parse the response 
         string WWWTextTemp = www.downloadHandler.text;
         passinfo = JsonUtility.FromJson<passwordObj>(WWWTextTemp);
         
-       if (passinfo.api_result[0].Column1== "Password updated.") 
+       if (passinfo != null && passinfo.api_result != null && passinfo.api_result.Length > 0 && passinfo.api_result[0].Column1== "Password updated.") 
         {
             Debug.Log ("Password updated");
 

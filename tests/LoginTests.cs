@@ -72,6 +72,16 @@ public class LoginTests : GameTest
     }
 
     [Fact]
+    public void ThePasswordTravelsInThePostedFormNotInTheAddress()
+    {
+        var sent = FailingServer();
+        LogIn("1001", "1234");
+        Assert.True(host.RunUntil(() => sent.Count > 0, 5));
+        Assert.Equal("/Home/LoginClient/", sent[0].address);
+        Assert.Contains("password=1234", sent[0].body);
+    }
+
+    [Fact]
     public void ReportExitAndNumberKeyboard()
     {
         host.Execute("click loginID.report");
@@ -131,5 +141,17 @@ public class PasswordTests : GameTest
 
         Panel.resetPassword();
         Assert.All(new[] { Panel.oldPassword, Panel.newPassword, Panel.confirmPassword }, field => Assert.Equal(" ", field.text));
+    }
+
+    [Fact]
+    public void ThePasswordsTravelInThePostedFormAndAServerErrorIsShown()
+    {
+        var sent = FailingServer();
+        Change("5678", "9999", "9999");
+        Assert.True(host.RunUntil(() => Panel.passResult.text == "HTTP/1.1 500 Internal Server Error", 5));
+        Assert.False(Panel.passwordChanged.activeSelf);
+        var request = sent.Single(r => r.address.Contains("Fun_Change_Password"));
+        Assert.DoesNotContain("password", request.address);
+        Assert.Contains("oldpassword=5678&newpassword=9999", request.body);
     }
 }

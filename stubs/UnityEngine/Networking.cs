@@ -31,7 +31,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         /// <summary>Where every request goes: the game server stand-in on this machine.</summary>
         public static string server = Environment.GetEnvironmentVariable("GAME_SERVER") ?? "http://localhost:5080";
@@ -45,7 +45,8 @@ namespace UnityEngine.Networking
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest { url = uri };
         public static UnityWebRequest Post(string uri, WWWForm formData) => new UnityWebRequest { url = uri, content = new FormUrlEncodedContent(formData.fields) };
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s);
+
+        public void Dispose() => content?.Dispose();
 
         public UnityWebRequestAsyncOperation SendWebRequest() => new UnityWebRequestAsyncOperation { task = Send() };
 
