@@ -137,23 +137,26 @@ public class printSorat : MonoBehaviour
 
                 PrintProcess.StartInfo.FileName = CurrentDataPath;
                 PrintProcess.StartInfo.Verb = "Print";
-                PrintProcess.Start();
+                string printedPath = CurrentDataPath;
                 PrintProcess.EnableRaisingEvents = true;
             PrintProcess.Exited += (sender, e) =>
                 {
 
 
-                    string s = CurrentDataPath.Substring(0, CurrentDataPath.Length - 4);
+                    string s = printedPath.Substring(0, printedPath.Length - 4);
 
 
-                    System.IO.File.Move(CurrentDataPath, s + "  reprinted.pdf");
+                    System.IO.File.Move(printedPath, s + "  reprinted.pdf");
+                    PrintProcess.Dispose();
 
                 };
+                PrintProcess.Start();
 
             }
             catch (Exception ex)
             {
                 Debug.Log(ex);
+                reprintT.button.interactable = true;
 
             }
         
@@ -174,7 +177,7 @@ public class printSorat : MonoBehaviour
         //paths
         path = path = Application.dataPath + "/printHistory/sorat/" + wheelrotation.prevTransaction.text + "(" + wheelrotation.dateValue5.ToString("h_mm")+"("+wheelrotation.betMoney.ToString()+"(" + ".pdf";
 
-        using (FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write))
+        using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
         {
             Document doc1 = new Document(
                                      new Rectangle(210, 800), // Page size
@@ -342,8 +345,9 @@ public class printSorat : MonoBehaviour
 
             PrintProcess.StartInfo.FileName = path1;
             PrintProcess.StartInfo.Verb = "Print";
+            PrintProcess.EnableRaisingEvents = true;
+            PrintProcess.Exited += (sender, e) => PrintProcess.Dispose();
             PrintProcess.Start();
-            PrintProcess.WaitForExit();
             
 
         }

@@ -155,7 +155,7 @@ public class wheelRotation : MonoBehaviour
     {
        
         imeii = SystemInfo.deviceUniqueIdentifier;
-        loginID.urlFour = "http://gameapi.example/Home/";
+        loginID.urlFour = "https://gameapi.example/Home/";
         firstFrame = true;
         tenCoins();
         opti = false;
@@ -265,7 +265,7 @@ public class wheelRotation : MonoBehaviour
 
     public void OnApplicationPause(bool pause)
     {
-        loginID.urlFour = "http://gameapi.example/Home/";
+        loginID.urlFour = "https://gameapi.example/Home/";
         disableAll.SetActive(true);
         if(pause == false)
         {
@@ -639,7 +639,7 @@ public class wheelRotation : MonoBehaviour
                 int r = UnityEngine.Random.Range(0, 12);
                 while (winingNums.Contains(r))
                 {
-                    r = UnityEngine.Random.Range(1, 12);
+                    r = UnityEngine.Random.Range(0, 12);
                 }
                 winingNums.Add(r);
 
@@ -848,7 +848,6 @@ public class wheelRotation : MonoBehaviour
         Debug.Log(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.urlFour + "&usercode=" + loginID.logedId);
         yield return zzz.SendWebRequest();
 
-        etg = JsonUtility.FromJson<ticketNumarray>(zzz.downloadHandler.text);
         if (zzz.error != null)
         {
             Debug.Log("Error" + zzz.error);
@@ -856,6 +855,7 @@ public class wheelRotation : MonoBehaviour
         }
         else
         {
+            etg = JsonUtility.FromJson<ticketNumarray>(zzz.downloadHandler.text);
             ticketNumprint = etg.SaveTicket_Generatenew2_result[0].Ticket_Number;
 
             ticketNumLength = ticketNumprint.Length;
@@ -887,7 +887,6 @@ public class wheelRotation : MonoBehaviour
         www.timeout = 4;
         yield return www.SendWebRequest();
         Debug.Log(www.downloadHandler.text);
-        lf = JsonUtility.FromJson<balanceclassArray>(www.downloadHandler.text);
         if (www.error != null)
         {
             Debug.Log("Error" + www.error);
@@ -895,6 +894,7 @@ public class wheelRotation : MonoBehaviour
         }
         else
         {
+            lf = JsonUtility.FromJson<balanceclassArray>(www.downloadHandler.text);
             mainMoney = lf.api_result[0].BALANCE_POINTS;
             mainMoneytext.text = mainMoney.ToString("f0");
         }
@@ -932,8 +932,6 @@ public class wheelRotation : MonoBehaviour
         www.timeout = 4;
 
         yield return www.SendWebRequest();
-        lf = JsonUtility.FromJson<lastfiveObj>(www.downloadHandler.text);
-        
         if (www.error != null)
         {
            
@@ -943,6 +941,7 @@ public class wheelRotation : MonoBehaviour
         else
         {
             Debug.Log(www.downloadHandler.text);
+            lf = JsonUtility.FromJson<lastfiveObj>(www.downloadHandler.text);
             mainMoneytext.text = mainMoney.ToString("f0");
             loginID.gameName = "Sorat";
             currentdrawidd = lf.api_result[0].CURRENTDRAWID;
@@ -1103,15 +1102,13 @@ public class wheelRotation : MonoBehaviour
 
         yield return www.SendWebRequest();
 
-        logoutObj llf = JsonUtility.FromJson<logoutObj>(www.downloadHandler.text);
-
-
         if (www.error != null)
         {
             Debug.Log("Error" + www.error);
         }
         else
         {
+            logoutObj llf = JsonUtility.FromJson<logoutObj>(www.downloadHandler.text);
             Debug.Log("ran");
             if (llf.Logoutapp_Result[0].Message == "Logout")
             {
@@ -1155,14 +1152,13 @@ public class wheelRotation : MonoBehaviour
         Debug.Log(loginID.urlFour + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticketNumprint);
         yield return www.SendWebRequest();
         Debug.Log(www.downloadHandler.text);
-        cbc = JsonUtility.FromJson<cancelbetarray>(www.downloadHandler.text);
-
         if (www.error != null)
         {
             Debug.Log("Error" + www.error);
         }
         else
         {
+            cbc = JsonUtility.FromJson<cancelbetarray>(www.downloadHandler.text);
 
 
             string savingPath = this.Print.path;
@@ -1199,11 +1195,20 @@ public class wheelRotation : MonoBehaviour
          Debug.Log(loginID.urlFour + "Get_ClaimDetails/?username=" + loginID.logedId + "&TICKETNUMBER=" + Info.scanNum.text);
         UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Get_ClaimDetails/?username=" + loginID.logedId +"&TICKETNUMBER="+Info.scanNum.text);
         yield return www.SendWebRequest();
-     
-        cl = JsonUtility.FromJson<claimpointsArray>(www.downloadHandler.text);
-        Debug.Log(www.downloadHandler.text);
-        mainMoney = cl.Get_ClaimDetails_Result[0].BALANCE_POINTS;
-        mainMoneytext.text = mainMoney.ToString();
+        if (www.error != null)
+        {
+            Debug.Log("Error" + www.error);
+        }
+        else
+        {
+            cl = JsonUtility.FromJson<claimpointsArray>(www.downloadHandler.text);
+            Debug.Log(www.downloadHandler.text);
+            if (cl.Get_ClaimDetails_Result[0].Status != "False")
+            {
+                mainMoney = cl.Get_ClaimDetails_Result[0].BALANCE_POINTS;
+                mainMoneytext.text = mainMoney.ToString();
+            }
+        }
         Info.scanNum.text = "";
     }
 

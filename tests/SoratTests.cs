@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 /// <summary>The Sorat screen (scene 2) as the start builds it, for player 1001; with the server's usual draws it is started at once.</summary>
@@ -101,6 +102,13 @@ public class SoratTests : SoratTest
         Assert.All(Money, m => Assert.Equal(0, m));
         Assert.Equal("0", wheel.betText.text);
         Assert.Equal("9990", wheel.mainMoneytext.text);
+
+        // Twelve at random: every number gets a chip.
+        EventSystem.current.SetSelectedGameObject(new GameObject("12"));
+        var select = new System.Threading.Thread(wheel.randomSelect) { IsBackground = true };
+        select.Start();
+        Assert.True(select.Join(5000));
+        Assert.All(Money, m => Assert.Equal(10, m));
     }
 
     [Fact]
@@ -153,6 +161,15 @@ public class SoratTests : SoratTest
         Assert.Empty(Pdfs("sorat"));
     }
 
+    [Fact]
+    public void AServerErrorAtTheStartLoadsScene4()
+    {
+        FailingServer();
+        var output = ConsoleOutput();
+        Load(2);
+        Assert.True(host.RunUntil(() => output.ToString().Contains("Scene 4 is not part of this project."), 5));
+    }
+
     void StartScreenAgain()
     {
         Load(0);
@@ -177,7 +194,8 @@ public class SoratTests : SoratTest
         host.Execute("click printSorat.pathSelect printSorat.reprintObj[0]");
         Assert.Equal(Path.Combine(folder, "10000000009(2_05(10(.pdf"), print.CurrentDataPath);
         host.Execute("click printSorat.ReprintButton");
-        Assert.False(print.reprintObj[0].button.interactable);
+        // The print verb cannot start here, so the slot opens again for another try.
+        Assert.True(print.reprintObj[0].button.interactable);
         host.Execute("click printSorat.ViewFile");
         host.Execute("click printSorat.closePrint");
         Assert.Null(print.CurrentDataPath);
