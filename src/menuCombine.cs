@@ -480,7 +480,7 @@ public class menuCombine : MonoBehaviour
         int temp;
         int.TryParse(qty.text, out temp);
 
-        if (temp <= buttonLogic.mainMoney && temp != 0)
+        if (temp * 60 <= buttonLogic.mainMoney && temp != 0)
         {
             localTic = "";
             touchDisable.gameObject.SetActive(true);
@@ -536,7 +536,7 @@ public class menuCombine : MonoBehaviour
             {
 
                 case 0:
-                    loginID.urlFour = "http://sorat-api.example/Home/";
+                    loginID.urlFour = "https://sorat-api.example/Home/";
 
                     StartCoroutine(scanAPI(splitArray[i], i));
                     scanDone = false;
@@ -546,7 +546,7 @@ public class menuCombine : MonoBehaviour
                     }
                     break;
                 case 1:
-                    loginID.urlFour = "http://horse-api.example/Home/";
+                    loginID.urlFour = "https://horse-api.example/Home/";
                     StartCoroutine(scanAPI(splitArray[i], i));
                     scanDone = false;
                     while (!scanDone)
@@ -555,7 +555,7 @@ public class menuCombine : MonoBehaviour
                     }
                     break;
                 case 2:
-                    loginID.urlFour = "http://a2b2-api.example/Home/";
+                    loginID.urlFour = "https://a2b2-api.example/Home/";
 
                     StartCoroutine(scanAPI(splitArray[i], i));
                     scanDone = false;
@@ -565,7 +565,7 @@ public class menuCombine : MonoBehaviour
                     }
                     break;
                 case 3:
-                    loginID.urlFour = "http://wheel-api.example/Home/";
+                    loginID.urlFour = "https://wheel-api.example/Home/";
 
                     StartCoroutine(scanAPI(splitArray[i], i));
                     scanDone = false;
@@ -575,7 +575,7 @@ public class menuCombine : MonoBehaviour
                     }
                     break;
                 case 4:
-                    loginID.urlFour = "http://twelve-api.example/Home/";
+                    loginID.urlFour = "https://twelve-api.example/Home/";
                     StartCoroutine(scanAPI(splitArray[i], i));
                     scanDone = false;
                     while (!scanDone)
@@ -584,7 +584,7 @@ public class menuCombine : MonoBehaviour
                     }
                     break;
                 case 5:
-                    loginID.urlFour = "http://dice-api.example/Home/";
+                    loginID.urlFour = "https://dice-api.example/Home/";
 
                     StartCoroutine(scanAPI(splitArray[i], i));
                     scanDone = false;
@@ -626,11 +626,6 @@ public class menuCombine : MonoBehaviour
         Debug.Log(www.downloadHandler.text);
 
 
-        jsonObject = JsonUtility.FromJson<scanObj>(www.downloadHandler.text);
-
-
-
-
         if (www.error != null)
         {
             Debug.Log("Error" + www.error);
@@ -641,6 +636,7 @@ public class menuCombine : MonoBehaviour
 
         else
         {
+            jsonObject = JsonUtility.FromJson<scanObj>(www.downloadHandler.text);
             totalResults++;
             claimTicket = ticketNum;
             okButton.interactable = true;
@@ -774,7 +770,7 @@ public class menuCombine : MonoBehaviour
 
 
 
-        using (FileStream fileStream = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write))
+        using (FileStream fileStream = new FileStream(path, FileMode.Create, FileAccess.Write))
         {
             iTextSharp.text.Rectangle rectPageSize = new iTextSharp.text.Rectangle(210f, 800f);
 
@@ -844,7 +840,7 @@ public class menuCombine : MonoBehaviour
 
 
 
-                        loginID.urlFour = "http://sorat-api.example/Home/";
+                        loginID.urlFour = "https://sorat-api.example/Home/";
                         StartCoroutine(sendInfoAPI(ticketNumbers[y]));
                         taskdone = false;
                         while (!taskdone)
@@ -976,7 +972,7 @@ public class menuCombine : MonoBehaviour
 
 
 
-                        loginID.urlFour = "http://horse-api.example/Home/";
+                        loginID.urlFour = "https://horse-api.example/Home/";
                         StartCoroutine(sendInfoAPI(ticketNumbers[y]));
                         taskdone = false;
                         while (!taskdone)
@@ -1091,7 +1087,7 @@ public class menuCombine : MonoBehaviour
 
 
 
-                        loginID.urlFour = "http://a2b2-api.example/Home/";
+                        loginID.urlFour = "https://a2b2-api.example/Home/";
                         StartCoroutine(sendInfoAPI(ticketNumbers[y]));
                         taskdone = false;
                         while (!taskdone)
@@ -1157,7 +1153,7 @@ public class menuCombine : MonoBehaviour
 
 
 
-                        loginID.urlFour = "http://wheel-api.example/Home/";
+                        loginID.urlFour = "https://wheel-api.example/Home/";
                         StartCoroutine(sendInfoAPI(ticketNumbers[y]));
                         taskdone = false;
                         while (!taskdone)
@@ -1222,7 +1218,7 @@ public class menuCombine : MonoBehaviour
                         }
 
 
-                        loginID.urlFour = "http://twelve-api.example/Home/";
+                        loginID.urlFour = "https://twelve-api.example/Home/";
                         StartCoroutine(sendInfoAPI(ticketNumbers[y]));
                         taskdone = false;
                         while (!taskdone)
@@ -1293,7 +1289,7 @@ public class menuCombine : MonoBehaviour
 
 
 
-                        loginID.urlFour = "http://dice-api.example/Home/";
+                        loginID.urlFour = "https://dice-api.example/Home/";
 
                         betRange = UnityEngine.Random.Range(0, 3);
 
@@ -1503,14 +1499,16 @@ public class menuCombine : MonoBehaviour
 
                 }
             };
-            process.Start();
             process.EnableRaisingEvents = true;
-            process.WaitForExit();
+            process.Exited += (sender, e) =>
+            {
+                File.Delete(process.StartInfo.FileName);
+                process.Dispose();
+            };
+            process.Start();
             lptog.isOn = false;
             lptog.interactable = true ;
             qty.text = "";
-
-            File.Delete(path);
         }
         catch (Exception ex)
         {
@@ -1525,6 +1523,7 @@ public class menuCombine : MonoBehaviour
 
     IEnumerator ticketAll()
     {
+        localTic = "";
         if (PlayerPrefs.HasKey("lastTic"))
         {
             tickNumStr = (int.Parse(PlayerPrefs.GetString("lastTic")) + 1).ToString();
@@ -1547,7 +1546,7 @@ public class menuCombine : MonoBehaviour
             {
 
                 case 0:
-                    loginID.urlFour = "http://sorat-api.example/Home/";
+                    loginID.urlFour = "https://sorat-api.example/Home/";
                     StartCoroutine(ticketInfAPI(i));
                     scanDone = false;
                     while (!scanDone)
@@ -1556,7 +1555,7 @@ public class menuCombine : MonoBehaviour
                     }
                     break;
                 case 1:
-                    loginID.urlFour = "http://horse-api.example/Home/";
+                    loginID.urlFour = "https://horse-api.example/Home/";
                     StartCoroutine(ticketInfAPI(i));
                     scanDone = false;
                     while (!scanDone)
@@ -1565,7 +1564,7 @@ public class menuCombine : MonoBehaviour
                     }
                     break;
                 case 2:
-                    loginID.urlFour = "http://a2b2-api.example/Home/";
+                    loginID.urlFour = "https://a2b2-api.example/Home/";
                     StartCoroutine(ticketInfAPI(i));
                     scanDone = false;
                     while (!scanDone)
@@ -1574,7 +1573,7 @@ public class menuCombine : MonoBehaviour
                     }
                     break;
                 case 3:
-                    loginID.urlFour = "http://wheel-api.example/Home/";
+                    loginID.urlFour = "https://wheel-api.example/Home/";
                     StartCoroutine(ticketInfAPI(i));
                     scanDone = false;
                     while (!scanDone)
@@ -1583,7 +1582,7 @@ public class menuCombine : MonoBehaviour
                     }
                     break;
                 case 4:
-                    loginID.urlFour = "http://twelve-api.example/Home/";
+                    loginID.urlFour = "https://twelve-api.example/Home/";
                     StartCoroutine(ticketInfAPI(i));
                     scanDone = false;
                     while (!scanDone)
@@ -1592,7 +1591,7 @@ public class menuCombine : MonoBehaviour
                     }
                     break;
                 case 5:
-                    loginID.urlFour = "http://dice-api.example/Home/";
+                    loginID.urlFour = "https://dice-api.example/Home/";
                     StartCoroutine(ticketInfAPI(i));
                     scanDone = false;
                     while (!scanDone)
@@ -1638,9 +1637,6 @@ public class menuCombine : MonoBehaviour
 
 
 
-        jsonObject = JsonUtility.FromJson<ticketNumarray>(zzz.downloadHandler.text);
-
-
         if (zzz.error != null)
         {
             Debug.Log("Error" + zzz.error);
@@ -1648,6 +1644,7 @@ public class menuCombine : MonoBehaviour
         }
         else
         {
+            jsonObject = JsonUtility.FromJson<ticketNumarray>(zzz.downloadHandler.text);
 
 
 
@@ -1684,27 +1681,27 @@ public class menuCombine : MonoBehaviour
         {
 
             case 0:
-                loginID.urlFour = "http://sorat-api.example/Home/";
+                loginID.urlFour = "https://sorat-api.example/Home/";
        
                 break;
             case 1:
 
-                loginID.urlFour = "http://horse-api.example/Home/";
+                loginID.urlFour = "https://horse-api.example/Home/";
                 break;
             case 2:
-                loginID.urlFour = "http://a2b2-api.example/Home/";
+                loginID.urlFour = "https://a2b2-api.example/Home/";
     
                 break;
             case 3:
 
-                loginID.urlFour = "http://wheel-api.example/Home/";
+                loginID.urlFour = "https://wheel-api.example/Home/";
                 break;
             case 4:
-                loginID.urlFour = "http://twelve-api.example/Home/";
+                loginID.urlFour = "https://twelve-api.example/Home/";
         
                 break;
             case 5:
-                loginID.urlFour = "http://dice-api.example/Home/";
+                loginID.urlFour = "https://dice-api.example/Home/";
         
 
                 break;
@@ -1715,10 +1712,17 @@ public class menuCombine : MonoBehaviour
         Debug.Log(loginID.urlFour + "Get_ClaimDetails/?username=" + loginID.logedId + "&TICKETNUMBER=" + tickNum);
         UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Get_ClaimDetails/?username=" + loginID.logedId  + "&TICKETNUMBER=" + tickNum);
         yield return www.SendWebRequest();
-        jsonObject = JsonUtility.FromJson<claimpointsArray>(www.downloadHandler.text);
-        Debug.Log(www.downloadHandler.text);
-        buttonLogic.mainMoney = jsonObject.Get_ClaimDetails_Result[0].BALANCE_POINTS;
-        balance.text = buttonLogic.mainMoney.ToString();
+        if (www.error != null)
+        {
+            Debug.Log("Error" + www.error);
+        }
+        else
+        {
+            jsonObject = JsonUtility.FromJson<claimpointsArray>(www.downloadHandler.text);
+            Debug.Log(www.downloadHandler.text);
+            buttonLogic.mainMoney = jsonObject.Get_ClaimDetails_Result[0].BALANCE_POINTS;
+            balance.text = buttonLogic.mainMoney.ToString();
+        }
         scanDone = true;
 
     }
@@ -1781,7 +1785,10 @@ public class menuCombine : MonoBehaviour
                     taskdone = true;
 
                 }
-                taskdone = true;
+                else
+                {
+                    SceneManager.LoadScene(1);
+                }
                 buttonLogic.mainMoney = jsonObject.api_result[0].Balance;
                 balance.text = buttonLogic.mainMoney.ToString();
 
@@ -1808,7 +1815,7 @@ public class menuCombine : MonoBehaviour
             {
 
                 case 0:
-                    loginID.urlFour = "http://sorat-api.example/Home/";
+                    loginID.urlFour = "https://sorat-api.example/Home/";
                
 
                     StartCoroutine(lastfiveAPI(i));
@@ -1819,7 +1826,7 @@ public class menuCombine : MonoBehaviour
                     }
                     break;
                 case 1:
-                    loginID.urlFour = "http://horse-api.example/Home/";
+                    loginID.urlFour = "https://horse-api.example/Home/";
                   
                     StartCoroutine(lastfiveAPI(i));
                     lastDone = false;
@@ -1829,7 +1836,7 @@ public class menuCombine : MonoBehaviour
                     }
                     break;
                 case 2:
-                    loginID.urlFour = "http://a2b2-api.example/Home/";
+                    loginID.urlFour = "https://a2b2-api.example/Home/";
                 
 
 
@@ -1842,7 +1849,7 @@ public class menuCombine : MonoBehaviour
                     }
                     break;
                 case 3:
-                    loginID.urlFour = "http://wheel-api.example/Home/";
+                    loginID.urlFour = "https://wheel-api.example/Home/";
                   
                     StartCoroutine(lastfiveAPI(i));
                     lastDone = false;
@@ -1852,7 +1859,7 @@ public class menuCombine : MonoBehaviour
                     }
                     break;
                 case 4:
-                    loginID.urlFour = "http://twelve-api.example/Home/";
+                    loginID.urlFour = "https://twelve-api.example/Home/";
                    
                     StartCoroutine(lastfiveAPI(i));
                     lastDone = false;
@@ -1862,7 +1869,7 @@ public class menuCombine : MonoBehaviour
                     }
                     break;
                 case 5:
-                    loginID.urlFour = "http://dice-api.example/Home/";
+                    loginID.urlFour = "https://dice-api.example/Home/";
                
 
                     StartCoroutine(lastfiveAPI(i));
@@ -1902,11 +1909,6 @@ public class menuCombine : MonoBehaviour
 
 
 
-        jsonObject = JsonUtility.FromJson<lastfiveObj>(www.downloadHandler.text);
-
-
-
-
         if (www.error != null)
         {
             Debug.Log("Error" + www.error);
@@ -1918,6 +1920,7 @@ public class menuCombine : MonoBehaviour
         else
         {
             Debug.Log(www.downloadHandler.text);
+            jsonObject = JsonUtility.FromJson<lastfiveObj>(www.downloadHandler.text);
 
 
 

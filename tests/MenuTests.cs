@@ -120,6 +120,40 @@ public class MenuTests : MenuTest
         menu.lpToggle();
         Assert.True(menu.playBut.interactable);
         Assert.Same(menu.normalIm[0], menu.imageRef[0].sprite);
+
+        // On again: the new local ticket keeps only its own six numbers.
+        menu.lpToggle();
+        Assert.True(host.RunUntil(() => menu.lpPlaybutton.interactable, 5));
+        Assert.Equal(string.Join(",", menu.ticketNumbers.Take(6)) + ",", PlayerPrefs.GetString("43"));
+    }
+
+    [Fact]
+    public void AnLpTicketThatTheServerRefusesIsNotPrintedAndTheMenuStartsAgain()
+    {
+        // 1002 has 5000 points on the server: the sixth game's 900 are refused.
+        loginID.logedId = "1002";
+        menu.lpToggle();
+        Assert.True(host.RunUntil(() => menu.lpPlaybutton.interactable, 5));
+        menu.qty.text = "90";
+        menu.ticketLocalButton();
+        Assert.True(host.RunUntil(() => host.scene == 1, 10));
+        Assert.Equal("500", menu.balance.text);
+    }
+
+    [Fact]
+    public void AServerErrorEndsTheScanAndTheClaim()
+    {
+        FailingServer();
+        PlayerPrefs.SetString("900", "1,2,3,4,5,6,");
+        Scan("900");
+        Assert.Equal("", menu.scanNum.text);
+
+        menu.winScans[0] = "179700000001";
+        menu.anim.SetActive(true);
+        menu.clam();
+        Assert.True(host.RunUntil(() => !menu.anim.activeSelf, 5));
+        Assert.Equal(" ", menu.winScans[0]);
+        Assert.Equal("10000", menu.balance.text);
     }
 
     [Fact]
