@@ -108,7 +108,8 @@ public class print2 : MonoBehaviour
     }
     public void ReprintButton()
     {
-        // Disables the chosen slot at once so one ticket cannot be sent to the printer twice.
+        // Disables the chosen slot at once so one ticket cannot be sent to the printer twice; a
+        // print that cannot start opens it again.
         reprintT.button.interactable = false;
         if (System.IO.File.Exists(CurrentDataPath))
         {
@@ -129,22 +130,25 @@ public class print2 : MonoBehaviour
             // Hands the PDF to the shell's registered "Print" action, so a PDF handler with a
             // print verb must be installed.
             process.StartInfo.Verb = "Print";
-            process.Start();
+            string printedPath = CurrentDataPath;
             process.EnableRaisingEvents = true;
             // Runs after the print process exits and appends "reprinted" to the name, which later
-            // makes reprint() disable that slot. It uses CurrentDataPath at exit time, so
-            // closePrint() setting it to null first would break the rename.
+            // makes reprint() disable that slot. It renames the file chosen when the print started,
+            // even if closePrint() or another slot has changed CurrentDataPath since.
             process.Exited += new EventHandler((sender, e) =>
             {
-                string s = CurrentDataPath.Substring(0, CurrentDataPath.Length - 4);
-                System.IO.File.Move(CurrentDataPath, s + "     reprinted.pdf");
+                string s = printedPath.Substring(0, printedPath.Length - 4);
+                System.IO.File.Move(printedPath, s + "     reprinted.pdf");
+                process.Dispose();
                 return;
             });
+            process.Start();
             return;
         }
         catch (Exception e)
         {
             Debug.Log(e);
+            reprintT.button.interactable = true;
         }
     }
     public void GenerateFile()
@@ -153,9 +157,7 @@ public class print2 : MonoBehaviour
         // of ":" because the colon cannot appear in a file name; reprint() relies on this layout.
         // For ticket 123 at 4:05 with 50 points the file is "123(4_05(50(.pdf".
         path = Application.dataPath + "/printHistory/horse/" + wheelrotation.ticketNumprint + "(" + wheelrotation.dateValue5.ToString("h_mm") + "(" + wheelrotation.betMoneyTarget.ToString() + "(" + ".pdf";
-        // OpenOrCreate does not truncate, so rewriting an existing, longer file could leave old
-        // bytes after the new content.
-        using (FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write))
+        using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
         {
             // A narrow 210 by 800 point page with 1-point margins.
             Document doc = new Document(new iTextSharp.text.Rectangle(210f, 800f), 1f, 1f, 1f, 1f);
@@ -300,7 +302,7 @@ public class print2 : MonoBehaviour
         }
         try
         {
-            System.Diagnostics.Process process = new System.Diagnostics.Process();
+            using System.Diagnostics.Process process = new System.Diagnostics.Process();
             process.StartInfo.CreateNoWindow = true;
             process.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
             process.StartInfo.UseShellExecute = true;

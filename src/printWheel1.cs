@@ -106,17 +106,20 @@ public class printWheel1: MonoBehaviour
                 FileName = CurrentDataPath,
                 Verb = "Print",
             };
-            process.Start();
+            string printedPath = CurrentDataPath;
             process.EnableRaisingEvents = true;
             process.Exited += (sender, e) =>
             {
-                string copyName = CurrentDataPath.Substring(0, CurrentDataPath.Length - 4);
-                File.Move(CurrentDataPath, copyName + "  reprinted.pdf");
+                string copyName = printedPath.Substring(0, printedPath.Length - 4);
+                File.Move(printedPath, copyName + "  reprinted.pdf");
+                process.Dispose();
             };
+            process.Start();
         }
         catch (Exception ex)
         {
             Debug.Log(ex);
+            reprintT.button.interactable = true;
         }
     }
     private int noOfAns = 90;
@@ -127,7 +130,7 @@ public class printWheel1: MonoBehaviour
     {
         path = Application.dataPath + "/printHistory/wheel/" + wheelrotation.ticketNumprint + "(" +
                 wheelrotation.dateValue5.ToString("h_mm") + "(" + wheelrotation.betMoneyTarget.ToString() + "(.pdf";
-        using (FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write))
+        using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
         {
             // Create an instance of the document class which represents the PDF document itself.
             Document document = new Document(new Rectangle(210, 800), 1, 1, 1, 1);
@@ -209,7 +212,7 @@ public class printWheel1: MonoBehaviour
                             columns = "  " + finalBet[i2].names + "        "
                                              + finalBet[i2].Money.ToString() + "        " + finalBet[i2 + 1].names + "          " + finalBet[i2 + 1].Money.ToString();
                         }
-                        else if (finalBet[i2 + 1].names.Length == 2)
+                        else
                         {
                             columns = finalBet[i2].names + "         "
                                             + finalBet[i2].Money.ToString() + "        " + finalBet[i2 + 1].names + "          " + finalBet[i2 + 1].Money.ToString();
@@ -230,7 +233,7 @@ public class printWheel1: MonoBehaviour
                             columns = "  " + finalBet[i2].names + "         "
                                              + finalBet[i2].Money.ToString() + "          " + finalBet[i2 + 1].names + "        " + finalBet[i2 + 1].Money.ToString();
                         }
-                        else if (finalBet[i2 + 1].names.Length == 2)
+                        else
                         {
                             columns = finalBet[i2].names + "          "
                                              + finalBet[i2].Money.ToString() + "       " + finalBet[i2 + 1].names + "        " + finalBet[i2 + 1].Money.ToString();
@@ -251,7 +254,7 @@ public class printWheel1: MonoBehaviour
                             columns = "  " + finalBet[i2].names + "        "
                                              + finalBet[i2].Money.ToString() + "            " + finalBet[i2 + 1].names + "          " + finalBet[i2 + 1].Money.ToString();
                         }
-                        else if (finalBet[i2 + 1].names.Length == 2)
+                        else
                         {
                             columns = finalBet[i2].names + "          "
                                             + finalBet[i2].Money.ToString() + "           " + finalBet[i2 + 1].names + "          " + finalBet[i2 + 1].Money.ToString();
@@ -272,7 +275,7 @@ public class printWheel1: MonoBehaviour
                             columns = "  " + finalBet[i2].names + "         "
                                              + finalBet[i2].Money.ToString() + "             " + finalBet[i2 + 1].names + "         " + finalBet[i2 + 1].Money.ToString();
                         }
-                        else if (finalBet[i2 + 1].names.Length == 2)
+                        else
                         {
                             columns = finalBet[i2].names + "         "
                                             + finalBet[i2].Money.ToString() + "            " + finalBet[i2 + 1].names + "        " + finalBet[i2 + 1].Money.ToString();
@@ -324,7 +327,7 @@ public class printWheel1: MonoBehaviour
         }
         try
         {
-            Process process = new Process();
+            using Process process = new Process();
             process.StartInfo = new ProcessStartInfo()
             {
                 CreateNoWindow = true,

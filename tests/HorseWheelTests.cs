@@ -82,7 +82,8 @@ public class HorseTests : GameTest
         Assert.StartsWith("179700000002", print.reprintObj[7].textName.text);
         host.Execute("click print2.pathSelect print2.reprintObj[1]");
         host.Execute("click print2.ReprintButton");
-        Assert.False(print.reprintObj[1].button.interactable);
+        // The print verb cannot start here, so the slot opens again for another try.
+        Assert.True(print.reprintObj[1].button.interactable);
         host.Execute("click print2.closePrint");
         Assert.Null(print.CurrentDataPath);
         Assert.False(host.Script<mainLogicATwo2>().reprintObj.activeSelf);
@@ -113,7 +114,7 @@ public class WheelTests : GameTest
         Assert.Equal("179700000011           9:40           1210", print.reprintObj[0].textName.text.Trim());
         host.Execute("click printWheel1.pathSelect printWheel1.reprintObj[0]");
         host.Execute("click printWheel1.ReprintButton");
-        Assert.False(print.reprintObj[0].button.interactable);
+        Assert.True(print.reprintObj[0].button.interactable);
         host.Execute("click printWheel1.closePrint");
         Assert.False(host.Script<mainLogicATwoWheel1>().reprintObj.activeSelf);
     }
