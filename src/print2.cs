@@ -57,23 +57,23 @@ public class print2 : MonoBehaviour
                 list[j].Delete();
             }
         }
-        List<FileInfo> list2 = new List<FileInfo>(8);
+        List<FileInfo> filesLeft = new List<FileInfo>(8);
         // Lists the folder again so the deletions above are reflected before the slots are filled.
         FileInfo[] files2 = directoryInfo.GetFiles("*.pdf").OrderBy(f => f.Name, StringComparer.Ordinal).ToArray();
         foreach (FileInfo item in files2)
         {
-            list2.Add(item);
+            filesLeft.Add(item);
         }
         f = 0;
         // Walks backwards, so reprintObj needs at least as many entries as files left, eight after
         // the trim.
-        for (int num2 = list2.Count - 1; num2 >= 0; num2--)
+        for (int i = filesLeft.Count - 1; i >= 0; i--)
         {
-            Debug.Log(num2);
-            reprintObj[f].dataPath = list2[num2].DirectoryName + "/" + list2[num2].Name;
+            Debug.Log(i);
+            reprintObj[f].dataPath = filesLeft[i].DirectoryName + "/" + filesLeft[i].Name;
             // Tickets already reprinted or marked "del" get a disabled button so they cannot be
             // reprinted from here.
-            if ((list2[num2].Name).Contains("rep") || (list2[num2].Name).Contains("del"))
+            if (filesLeft[i].Name.Contains("rep") || filesLeft[i].Name.Contains("del"))
             {
                 reprintObj[f].button.interactable = false;
             }
@@ -84,10 +84,10 @@ public class print2 : MonoBehaviour
             // Drops the ".pdf" extension and turns the file name back into display text: "_"
             // restores the time colon and "(" becomes wide spacing between ticket, time and
             // points.
-            string text3 = (list2[num2].Name).Substring(0, (list2[num2].Name).Length - 4);
-            text3 = text3.Replace("_", ":");
-            text3 = text3.Replace("(", "           ");
-            reprintObj[f].textName.text = text3;
+            string displayName = filesLeft[i].Name.Substring(0, filesLeft[i].Name.Length - 4);
+            displayName = displayName.Replace("_", ":");
+            displayName = displayName.Replace("(", "           ");
+            reprintObj[f].textName.text = displayName;
             f++;
         }
     }
@@ -104,7 +104,7 @@ public class print2 : MonoBehaviour
     {
         reprintT = EventSystem.current.currentSelectedGameObject.GetComponent<rePrintTwelve>();
         CurrentDataPath = reprintT.dataPath;
-        fileName = (reprintT.textName).text;
+        fileName = reprintT.textName.text;
     }
     public void ReprintButton()
     {
@@ -135,15 +135,13 @@ public class print2 : MonoBehaviour
             // Runs after the print process exits and appends "reprinted" to the name, which later
             // makes reprint() disable that slot. It renames the file chosen when the print started,
             // even if closePrint() or another slot has changed CurrentDataPath since.
-            process.Exited += new EventHandler((sender, e) =>
+            process.Exited += (sender, e) =>
             {
                 string s = printedPath.Substring(0, printedPath.Length - 4);
                 System.IO.File.Move(printedPath, s + "     reprinted.pdf");
                 process.Dispose();
-                return;
-            });
+            };
             process.Start();
-            return;
         }
         catch (Exception e)
         {
@@ -168,32 +166,26 @@ public class print2 : MonoBehaviour
             Paragraph p1;
             // This paragraph is overwritten before being added, so the login line never reaches
             // the document.
-            p1 = new Paragraph(string.Format("                        " + loginID.logedId, new string[0]), font1);
-            string text1 = "Draw Time :";
-            string text2 = wheelrotation.nextDrawText.text;
-            string text4 = "        Date: ";
-            DateTime t2;
-            t2 = DateTime.Today;
-            t2 = t2.Date;
-            p1 = new Paragraph(string.Format(text1 + text2 + text4 + t2.ToString(), new string[0]), font1);
-            p1.Alignment = 0;
+            p1 = new Paragraph(string.Format("                        " + loginID.logedId), font1);
+            p1 = new Paragraph(string.Format("Draw Time :" + wheelrotation.nextDrawText.text + "        Date: " + DateTime.Today.Date.ToString()), font1);
+            p1.Alignment = Element.ALIGN_LEFT;
             doc.Add(p1);
-            p1 = new Paragraph(string.Format("Ticket Number  : " + wheelrotation.ticketNumprint, new string[0]), font1);
-            p1.Alignment = 0;
+            p1 = new Paragraph(string.Format("Ticket Number  : " + wheelrotation.ticketNumprint), font1);
+            p1.Alignment = Element.ALIGN_LEFT;
             doc.Add(p1);
-            p1 = new Paragraph(string.Format("                                    ", new string[0]), font1);
-            p1.Alignment = 0;
+            p1 = new Paragraph(string.Format("                                    "), font1);
+            p1.Alignment = Element.ALIGN_LEFT;
             doc.Add(p1);
 
-            p1 = new Paragraph(string.Format("                                    ", new string[0]), font1);
-            p1.Alignment = 0;
+            p1 = new Paragraph(string.Format("                                    "), font1);
+            p1.Alignment = Element.ALIGN_LEFT;
             doc.Add(p1);
             PdfContentByte cb = writer.DirectContent;
 
             Barcode128 _code128Barcode = new Barcode128()
             {
                 TextAlignment = Element.ALIGN_LEFT,
-                Code = wheelrotation.ticketNumprint.ToString(),
+                Code = wheelrotation.ticketNumprint,
                 StartStopText = false,
                 CodeType = Barcode.EAN13,
                 Extended = true
@@ -201,25 +193,23 @@ public class print2 : MonoBehaviour
             iTextSharp.text.Image _code128Image = _code128Barcode.CreateImageWithBarcode(cb, BaseColor.Black, BaseColor.Black);
             p1 = new Paragraph();
             p1.Add(new Chunk(_code128Image, 0, 0));
-            p1.Alignment = 0;
+            p1.Alignment = Element.ALIGN_LEFT;
             doc.Add(p1);
-            string text5 = "DOP    :   ";
-            t2 = DateTime.Now;
-            p1 = new Paragraph(string.Format(text5 + t2.ToString(), new string[0]), font1);
-            p1.Alignment = 0;
+            p1 = new Paragraph(string.Format("DOP    :   " + DateTime.Now.ToString()), font1);
+            p1.Alignment = Element.ALIGN_LEFT;
             doc.Add(p1);
-            p1 = new Paragraph(string.Format("Retailer ID  : " + loginID.logedId + "    Horse Game", new string[0]), font1);
-            p1.Alignment = 0;
+            p1 = new Paragraph(string.Format("Retailer ID  : " + loginID.logedId + "    Horse Game"), font1);
+            p1.Alignment = Element.ALIGN_LEFT;
             doc.Add(p1);
 
-            p1 = new Paragraph(string.Format("--------------------------------------------------------", new string[0]), font1);
-            p1.Alignment = 0;
+            p1 = new Paragraph(string.Format("--------------------------------------------------------"), font1);
+            p1.Alignment = Element.ALIGN_LEFT;
             doc.Add(p1);
-            p1 = new Paragraph(string.Format("Name                     Qty", new string[0]), font1);
-            p1.Alignment = 0;
+            p1 = new Paragraph(string.Format("Name                     Qty"), font1);
+            p1.Alignment = Element.ALIGN_LEFT;
             doc.Add(p1);
-            p1 = new Paragraph(string.Format("--------------------------------------------------------", new string[0]), font1);
-            p1.Alignment = 0;
+            p1 = new Paragraph(string.Format("--------------------------------------------------------"), font1);
+            p1.Alignment = Element.ALIGN_LEFT;
             doc.Add(p1);
             iTextSharp.text.Font font = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.Black);
 
@@ -265,21 +255,21 @@ public class print2 : MonoBehaviour
                         default:
                             break;
                     }
-                    p1.Alignment = 0;
+                    p1.Alignment = Element.ALIGN_LEFT;
                     doc.Add(p1);
                     Debug.Log("image");
                 }
             }
 
-            p1 = new Paragraph(string.Format("-----------------------------------------------------------", new string[0]), font1);
-            p1.Alignment = 0;
+            p1 = new Paragraph(string.Format("-----------------------------------------------------------"), font1);
+            p1.Alignment = Element.ALIGN_LEFT;
             doc.Add(p1);
-            p1 = new Paragraph(string.Format("Points  : " + wheelrotation.betMoneyTarget.ToString(), new string[0]), font1);
-            p1.Alignment = 0;
+            p1 = new Paragraph(string.Format("Points  : " + wheelrotation.betMoneyTarget.ToString()), font1);
+            p1.Alignment = Element.ALIGN_LEFT;
             doc.Add(p1);
 
-            p1 = new Paragraph(string.Format("FOR AMUSEMENT PURPOSE ONLY.", new string[0]), font1);
-            p1.Alignment = 0;
+            p1 = new Paragraph(string.Format("FOR AMUSEMENT PURPOSE ONLY."), font1);
+            p1.Alignment = Element.ALIGN_LEFT;
             doc.Add(p1);
             doc.Close();
             writer.Close();

@@ -62,23 +62,23 @@ public class printSorat : MonoBehaviour
             }
         }
 
-        List<FileInfo> printhistoryFilesReverse = new List<FileInfo>(8);
+        List<FileInfo> printhistoryFilesLeft = new List<FileInfo>(8);
        
         foreach (FileInfo file in dinfo.GetFiles("*.pdf").OrderBy(f => f.Name, StringComparer.Ordinal))
 
         {
-            printhistoryFilesReverse.Add(file);
+            printhistoryFilesLeft.Add(file);
         }
 
         n1 = 0;
 
-        for (int i = printhistoryFilesReverse.Count - 1; i >= 0; i--)
+        for (int i = printhistoryFilesLeft.Count - 1; i >= 0; i--)
         {
             Debug.Log(i);
-            reprintObj[n1].dataPath = printhistoryFilesReverse[i].DirectoryName + "/" + printhistoryFilesReverse[i].Name;
+            reprintObj[n1].dataPath = printhistoryFilesLeft[i].DirectoryName + "/" + printhistoryFilesLeft[i].Name;
 
 
-                if (printhistoryFilesReverse[i].Name.Contains("rep") == true || printhistoryFilesReverse[i].Name.Contains("del") == true)
+                if (printhistoryFilesLeft[i].Name.Contains("rep") == true || printhistoryFilesLeft[i].Name.Contains("del") == true)
                 {
                     reprintObj[n1].button.interactable = false;
                 }
@@ -87,7 +87,7 @@ public class printSorat : MonoBehaviour
                     reprintObj[n1].button.interactable = true;
                 }
 
-                string s = printhistoryFilesReverse[i].Name.Substring(0, printhistoryFilesReverse[i].Name.Length - 4).Replace("_", ":").Replace("(","             ");
+                string s = printhistoryFilesLeft[i].Name.Substring(0, printhistoryFilesLeft[i].Name.Length - 4).Replace("_", ":").Replace("(","             ");
                 reprintObj[n1].textName.text = s;
                 n1++;
 
@@ -175,7 +175,7 @@ public class printSorat : MonoBehaviour
 
 
         //paths
-        path = path = Application.dataPath + "/printHistory/sorat/" + wheelrotation.prevTransaction.text + "(" + wheelrotation.dateValue5.ToString("h_mm")+"("+wheelrotation.betMoney.ToString()+"(" + ".pdf";
+        path = Application.dataPath + "/printHistory/sorat/" + wheelrotation.prevTransaction.text + "(" + wheelrotation.dateValue5.ToString("h_mm")+"("+wheelrotation.betMoney.ToString()+"(" + ".pdf";
 
         using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
         {
@@ -190,33 +190,33 @@ public class printSorat : MonoBehaviour
             doc1.Open();
             doc1.NewPage();
 
-            iTextSharp.text.Font font = FontFactory.GetFont("Arial", 8, 1, BaseColor.Black);
+            iTextSharp.text.Font font = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.Black);
 
             Paragraph para = new Paragraph(string.Format("" + loginID.logedId + ""), font);
-            para.Alignment = (int)0;
+            para.Alignment = Element.ALIGN_LEFT;
             doc1.Add(para);
 
             para = new Paragraph(string.Format("---------------------------------------------------------------------"), font);
-            para.Alignment = (int)0;
+            para.Alignment = Element.ALIGN_LEFT;
             doc1.Add(para);
 
-            para.Alignment = (int)0;
+            para.Alignment = Element.ALIGN_LEFT;
 
             para = new Paragraph(string.Format("Draw Time :" + wheelrotation.currentdrawid.text + "        Date: " + System.DateTime.Today.Date.ToString()), font);
-            para.Alignment = (int)0;
+            para.Alignment = Element.ALIGN_LEFT;
             doc1.Add(para);
 
             para = new Paragraph(string.Format("Ticket Number  : " + wheelrotation.prevTransaction.text), font);
-            para.Alignment = (int)0;
+            para.Alignment = Element.ALIGN_LEFT;
             doc1.Add(para);
 
           
             para = new Paragraph(string.Format("                                    "), font);
-            para.Alignment = (int)0;
+            para.Alignment = Element.ALIGN_LEFT;
             doc1.Add(para);
 
             para = new Paragraph(string.Format("                                    "), font);
-            para.Alignment = (int)0;
+            para.Alignment = Element.ALIGN_LEFT;
             doc1.Add(para);
 
             PdfContentByte cb = writer.DirectContent;
@@ -231,35 +231,35 @@ public class printSorat : MonoBehaviour
 
             para = new Paragraph();
             para.Add(new Chunk(img, 0, 0));
-            para.Alignment = (int)0;
+            para.Alignment = Element.ALIGN_LEFT;
             doc1.Add(para);
 
             para = new Paragraph(string.Format("DOP    :   " + System.DateTime.Now.ToString()), font);
-            para.Alignment= (int)0;
+            para.Alignment= Element.ALIGN_LEFT;
             doc1.Add(para);
 
             para = new Paragraph(string.Format("Retailer ID  : " +loginID.logedId), font);
-            para.Alignment = (int)0;
+            para.Alignment = Element.ALIGN_LEFT;
             doc1.Add(para);
 
             para = new Paragraph(string.Format(" ----------------------------------------------------------"), font);
-            para.Alignment = (int)0;
+            para.Alignment = Element.ALIGN_LEFT;
             doc1.Add(para);
 
             para = new Paragraph(string.Format(" Name                                Qty"), font);
-            para.Alignment = (int)0;
+            para.Alignment = Element.ALIGN_LEFT;
             doc1.Add(para);
 
             para = new Paragraph(string.Format("  ----------------------------------------------------------"), font);
-            para.Alignment = (int)0;
+            para.Alignment = Element.ALIGN_LEFT;
             doc1.Add(para);
 
             para = new Paragraph(string.Format("                             "), font);
-            para.Alignment = (int)0;
+            para.Alignment = Element.ALIGN_LEFT;
             doc1.Add(para);
 
 
-            iTextSharp.text.Font font1 = FontFactory.GetFont("Arial", 16, 1, iTextSharp.text.BaseColor.Black);
+            iTextSharp.text.Font font1 = FontFactory.GetFont("Arial", 16, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black);
 
             for (int i = 0; i < wheelrotation.moneyclass.Length; i++)
             {
@@ -267,26 +267,26 @@ public class printSorat : MonoBehaviour
                 {
 
                     para = new Paragraph(string.Format(""), font);
-                    para.Alignment = (int)0;
+                    para.Alignment = Element.ALIGN_LEFT;
                     doc1.Add(para);
 
-                    iTextSharp.text.Image jpg1 = iTextSharp.text.Image.GetInstance("" + Application.dataPath + "/Sprites/Print_sprites/" + i.ToString() + ".png");
-                    jpg1.ScaleToFit(70f, 70f);
+                    iTextSharp.text.Image picture = iTextSharp.text.Image.GetInstance(Application.dataPath + "/Sprites/Print_sprites/" + i.ToString() + ".png");
+                    picture.ScaleToFit(70f, 70f);
                   
 
                     para = new Paragraph();
-                    para.Add(new Chunk(jpg1, 0, 0));
+                    para.Add(new Chunk(picture, 0, 0));
                     para.Add(new Phrase("    "+wheelrotation.moneyclass[i].money.ToString(), font1));
-                    para.Alignment = (int)0;
+                    para.Alignment = Element.ALIGN_LEFT;
                     doc1.Add(para);
 
                     para = new Paragraph(string.Format("--------------------------------------------"), font);
-                    para.Alignment = (int)0;
+                    para.Alignment = Element.ALIGN_LEFT;
                     doc1.Add(para);
 
 
                     para = new Paragraph(string.Format("                             "), font);
-                    para.Alignment = (int)0;
+                    para.Alignment = Element.ALIGN_LEFT;
                     doc1.Add(para);
 
 
@@ -296,15 +296,15 @@ public class printSorat : MonoBehaviour
             }
 
             para = new Paragraph(string.Format("Points  : " + wheelrotation.betMoney.ToString()), font);
-            para.Alignment = (int)0;
+            para.Alignment = Element.ALIGN_LEFT;
             doc1.Add(para);
 
             para = new Paragraph(string.Format(" -----------------------------------------------------------"), font);
-            para.Alignment = (int)0;
+            para.Alignment = Element.ALIGN_LEFT;
             doc1.Add(para);
 
             para = new Paragraph(string.Format("FOR AMUSEMENT PURPOSE ONLY."), font);
-            para.Alignment = (int)0;
+            para.Alignment = Element.ALIGN_LEFT;
             doc1.Add(para);
 
             doc1.Close();
@@ -318,12 +318,11 @@ public class printSorat : MonoBehaviour
     private void PrintFiles()
     {
         Debug.Log(path);
-        string path1 = path;
-        if (path1 == null)
+        if (path == null)
         {
             return;
         }
-        if (File.Exists(path1) == true)
+        if (File.Exists(path) == true)
         {
             Debug.Log("file found");
 
@@ -343,7 +342,7 @@ public class printSorat : MonoBehaviour
 
             PrintProcess.StartInfo.UseShellExecute = true;
 
-            PrintProcess.StartInfo.FileName = path1;
+            PrintProcess.StartInfo.FileName = path;
             PrintProcess.StartInfo.Verb = "Print";
             PrintProcess.EnableRaisingEvents = true;
             PrintProcess.Exited += (sender, e) => PrintProcess.Dispose();

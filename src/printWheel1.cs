@@ -31,10 +31,10 @@ public class printWheel1: MonoBehaviour
         DirectoryInfo dir = new DirectoryInfo(Application.dataPath + "/printHistory/wheel/");
         int count = 0;
         int count5 = 0;
-        List<FileInfo> finfo = new List<FileInfo>();
+        List<FileInfo> printhistoryFiles = new List<FileInfo>();
         foreach (var fl in dir.GetFiles("*.pdf").OrderBy(f => f.Name, StringComparer.Ordinal))
         {
-            finfo.Add(fl);
+            printhistoryFiles.Add(fl);
             if (count5 > 7)
             {
                 count++;
@@ -45,21 +45,21 @@ public class printWheel1: MonoBehaviour
         {
             for (int y = 0; y < count; y++)
             {
-                finfo[y].Delete();
+                printhistoryFiles[y].Delete();
             }
         }
-        List<FileInfo> fInfo = new List<FileInfo>(8);
+        List<FileInfo> printhistoryFilesLeft = new List<FileInfo>(8);
         foreach (var fl in dir.GetFiles("*.pdf").OrderBy(f => f.Name, StringComparer.Ordinal))
         {
-            fInfo.Add(fl);
+            printhistoryFilesLeft.Add(fl);
         }
         count = 0;
-        for (int f = fInfo.Count - 1; f >= 0; f--)
+        for (int f = printhistoryFilesLeft.Count - 1; f >= 0; f--)
         {
             
             Debug.Log(f);
-            reprintObj[count].dataPath = fInfo[f].DirectoryName + "/" + fInfo[f].Name;
-            if (fInfo[f].Name.Contains("rep") || fInfo[f].Name.Contains("del"))
+            reprintObj[count].dataPath = printhistoryFilesLeft[f].DirectoryName + "/" + printhistoryFilesLeft[f].Name;
+            if (printhistoryFilesLeft[f].Name.Contains("rep") || printhistoryFilesLeft[f].Name.Contains("del"))
             {
                 reprintObj[count].button.interactable = false;
             }
@@ -67,8 +67,8 @@ public class printWheel1: MonoBehaviour
             {
                 reprintObj[count].button.interactable = true;
             }
-            string somethin = fInfo[f].Name.Substring(0, fInfo[f].Name.Length - 4).Replace("_", ":").Replace("(", "           ");
-            reprintObj[count].textName.text = somethin;
+            string displayName = printhistoryFilesLeft[f].Name.Substring(0, printhistoryFilesLeft[f].Name.Length - 4).Replace("_", ":").Replace("(", "           ");
+            reprintObj[count].textName.text = displayName;
             count++;
         }
     }
@@ -140,53 +140,49 @@ public class printWheel1: MonoBehaviour
             document.Open();
             document.NewPage();
             iTextSharp.text.Font _standardFont = iTextSharp.text.FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.Black);
-            string wig1 = "Draw Time :";
-            string wig2 = this.wheelrotation.nextDrawText.text;
-            string wig3 = "        Date: ";
-            Paragraph wig = new Paragraph(string.Format(wig1 + wig2 + wig3 + DateTime.Today.Date, "0", ""), _standardFont);
-            wig.Alignment = Element.ALIGN_LEFT;
-            document.Add(wig);
-            wig = new Paragraph(string.Format("Ticket Number  : " + wheelrotation.ticketNumprint, "0", ""), _standardFont);
-            wig.Alignment = Element.ALIGN_LEFT;
-            document.Add(wig);
-            wig = new Paragraph(string.Format("                                    ", "0", ""), _standardFont);
-            wig.Alignment = Element.ALIGN_LEFT;
-            document.Add(wig);
-            wig = new Paragraph(string.Format("                                    ", "0", ""), _standardFont);
-            wig.Alignment = Element.ALIGN_LEFT;
-            document.Add(wig);
+            Paragraph para = new Paragraph(string.Format("Draw Time :" + wheelrotation.nextDrawText.text + "        Date: " + DateTime.Today.Date, "0", ""), _standardFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            document.Add(para);
+            para = new Paragraph(string.Format("Ticket Number  : " + wheelrotation.ticketNumprint, "0", ""), _standardFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            document.Add(para);
+            para = new Paragraph(string.Format("                                    ", "0", ""), _standardFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            document.Add(para);
+            para = new Paragraph(string.Format("                                    ", "0", ""), _standardFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            document.Add(para);
             PdfContentByte cb = writer.DirectContent;
 
             Barcode128 code128 = new Barcode128();
             code128.TextAlignment = Element.ALIGN_LEFT;
-            code128.Code = (this.wheelrotation.ticketNumprint).ToString();
+            code128.Code = wheelrotation.ticketNumprint;
             code128.StartStopText = false;
             code128.CodeType = Barcode.EAN13;
             code128.Extended = true;
             iTextSharp.text.Image barcodeImage = code128.CreateImageWithBarcode
                 (cb, BaseColor.Black, BaseColor.Black);
-            wig = new Paragraph();
-            wig.Add(new Chunk(barcodeImage, 0, 0));
-            wig.Alignment = Element.ALIGN_LEFT;
-            document.Add(wig);
+            para = new Paragraph();
+            para.Add(new Chunk(barcodeImage, 0, 0));
+            para.Alignment = Element.ALIGN_LEFT;
+            document.Add(para);
 
-            string wig11 = "DOP    :   ";
-            wig = new Paragraph(string.Format(wig11 + DateTime.Now, "0", ""), _standardFont);
-            wig.Alignment = Element.ALIGN_LEFT;
-            document.Add(wig);
-            wig = new Paragraph(string.Format("Retailer ID  : " + loginID.logedId + "    Wheel Game", "0", ""), _standardFont);
-            wig.Alignment = Element.ALIGN_LEFT;
-            document.Add(wig);
+            para = new Paragraph(string.Format("DOP    :   " + DateTime.Now, "0", ""), _standardFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            document.Add(para);
+            para = new Paragraph(string.Format("Retailer ID  : " + loginID.logedId + "    Wheel Game", "0", ""), _standardFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            document.Add(para);
 
-            wig = new Paragraph(string.Format("-----------------------------------------------------------","0",""), _standardFont);
-            wig.Alignment = Element.ALIGN_LEFT;
-            document.Add(wig);
-            wig = new Paragraph(string.Format("Num       Qty         Num      Qty", "0", ""), _standardFont);
-            wig.Alignment = Element.ALIGN_LEFT;
-            document.Add(wig);
-            wig = new Paragraph(string.Format("-----------------------------------------------------------", "0", ""), _standardFont);
-            wig.Alignment = Element.ALIGN_LEFT;
-            document.Add(wig);
+            para = new Paragraph(string.Format("-----------------------------------------------------------","0",""), _standardFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            document.Add(para);
+            para = new Paragraph(string.Format("Num       Qty         Num      Qty", "0", ""), _standardFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            document.Add(para);
+            para = new Paragraph(string.Format("-----------------------------------------------------------", "0", ""), _standardFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            document.Add(para);
             List<buttonHoldATwoWheel1> finalBet = new List<buttonHoldATwoWheel1>();
             for (int i = 0; i < wheelrotation.all.Length; i++)
             {
@@ -195,117 +191,115 @@ public class printWheel1: MonoBehaviour
                     finalBet.Add(wheelrotation.all[i]);
                 }
             }
-                int i2 = 0;
             iTextSharp.text.Font finalFont = iTextSharp.text.FontFactory.GetFont("Arial", 9, iTextSharp.text.Font.BOLD, BaseColor.Black);
             for (int i = 0; i < finalBet.Count; i += 2)
             {
-                i2 = i;
                 Debug.Log("why???");
-                wig = new Paragraph();
-                if (finalBet[i2].Money >= 1000)
+                para = new Paragraph();
+                if (finalBet[i].Money >= 1000)
                 {
                     Debug.Log("whta?");
-                    if(i2 + 1 < finalBet.Count)
+                    if(i + 1 < finalBet.Count)
                     {
-                        if (finalBet[i2].names.Length < 2)
+                        if (finalBet[i].names.Length < 2)
                         {
-                            columns = "  " + finalBet[i2].names + "        "
-                                             + finalBet[i2].Money.ToString() + "        " + finalBet[i2 + 1].names + "          " + finalBet[i2 + 1].Money.ToString();
+                            columns = "  " + finalBet[i].names + "        "
+                                             + finalBet[i].Money.ToString() + "        " + finalBet[i + 1].names + "          " + finalBet[i + 1].Money.ToString();
                         }
                         else
                         {
-                            columns = finalBet[i2].names + "         "
-                                            + finalBet[i2].Money.ToString() + "        " + finalBet[i2 + 1].names + "          " + finalBet[i2 + 1].Money.ToString();
+                            columns = finalBet[i].names + "         "
+                                            + finalBet[i].Money.ToString() + "        " + finalBet[i + 1].names + "          " + finalBet[i + 1].Money.ToString();
                         }
                     }
                     else
                     {
-                        columns = " " + finalBet[i2].names + "          "
-                                            + finalBet[i2].Money.ToString();
+                        columns = " " + finalBet[i].names + "          "
+                                            + finalBet[i].Money.ToString();
                     }
                 }
-                else if (finalBet[i2].Money >= 100)
+                else if (finalBet[i].Money >= 100)
                 {
-                    if (i2 + 1 < finalBet.Count)
+                    if (i + 1 < finalBet.Count)
                     {
-                        if (finalBet[i2].names.Length < 2)
+                        if (finalBet[i].names.Length < 2)
                         {
-                            columns = "  " + finalBet[i2].names + "         "
-                                             + finalBet[i2].Money.ToString() + "          " + finalBet[i2 + 1].names + "        " + finalBet[i2 + 1].Money.ToString();
+                            columns = "  " + finalBet[i].names + "         "
+                                             + finalBet[i].Money.ToString() + "          " + finalBet[i + 1].names + "        " + finalBet[i + 1].Money.ToString();
                         }
                         else
                         {
-                            columns = finalBet[i2].names + "          "
-                                             + finalBet[i2].Money.ToString() + "       " + finalBet[i2 + 1].names + "        " + finalBet[i2 + 1].Money.ToString();
+                            columns = finalBet[i].names + "          "
+                                             + finalBet[i].Money.ToString() + "       " + finalBet[i + 1].names + "        " + finalBet[i + 1].Money.ToString();
                         }
                     }
                     else
                     {
-                        columns = " " + finalBet[i2].names + "          "
-                                            + finalBet[i2].Money.ToString();
+                        columns = " " + finalBet[i].names + "          "
+                                            + finalBet[i].Money.ToString();
                     }
                 }
-                else if (finalBet[i2].Money >= 10)
+                else if (finalBet[i].Money >= 10)
                 {
-                    if (i2 + 1 < finalBet.Count)
+                    if (i + 1 < finalBet.Count)
                     {
-                        if (finalBet[i2].names.Length < 2)
+                        if (finalBet[i].names.Length < 2)
                         {
-                            columns = "  " + finalBet[i2].names + "        "
-                                             + finalBet[i2].Money.ToString() + "            " + finalBet[i2 + 1].names + "          " + finalBet[i2 + 1].Money.ToString();
+                            columns = "  " + finalBet[i].names + "        "
+                                             + finalBet[i].Money.ToString() + "            " + finalBet[i + 1].names + "          " + finalBet[i + 1].Money.ToString();
                         }
                         else
                         {
-                            columns = finalBet[i2].names + "          "
-                                            + finalBet[i2].Money.ToString() + "           " + finalBet[i2 + 1].names + "          " + finalBet[i2 + 1].Money.ToString();
+                            columns = finalBet[i].names + "          "
+                                            + finalBet[i].Money.ToString() + "           " + finalBet[i + 1].names + "          " + finalBet[i + 1].Money.ToString();
                         }
                     }
                     else
                     {
-                        columns = "  " + finalBet[i2].names + "         "
-                                            + finalBet[i2].Money.ToString();
+                        columns = "  " + finalBet[i].names + "         "
+                                            + finalBet[i].Money.ToString();
                     }
                 }
                 else
                 {
-                    if (i2 + 1 < finalBet.Count)
+                    if (i + 1 < finalBet.Count)
                     {
-                        if (finalBet[i2].names.Length < 2)
+                        if (finalBet[i].names.Length < 2)
                         {
-                            columns = "  " + finalBet[i2].names + "         "
-                                             + finalBet[i2].Money.ToString() + "             " + finalBet[i2 + 1].names + "         " + finalBet[i2 + 1].Money.ToString();
+                            columns = "  " + finalBet[i].names + "         "
+                                             + finalBet[i].Money.ToString() + "             " + finalBet[i + 1].names + "         " + finalBet[i + 1].Money.ToString();
                         }
                         else
                         {
-                            columns = finalBet[i2].names + "         "
-                                            + finalBet[i2].Money.ToString() + "            " + finalBet[i2 + 1].names + "        " + finalBet[i2 + 1].Money.ToString();
+                            columns = finalBet[i].names + "         "
+                                            + finalBet[i].Money.ToString() + "            " + finalBet[i + 1].names + "        " + finalBet[i + 1].Money.ToString();
                         }
                     }
                     else
                     {
-                        columns = " " + finalBet[i2].names + "          "
-                                            + finalBet[i2].Money.ToString();
+                        columns = " " + finalBet[i].names + "          "
+                                            + finalBet[i].Money.ToString();
                     }
                     
                 }
-                wig.Add(new Phrase(columns, finalFont));
-                wig.Alignment = Element.ALIGN_LEFT;
-                document.Add(wig);
+                para.Add(new Phrase(columns, finalFont));
+                para.Alignment = Element.ALIGN_LEFT;
+                document.Add(para);
 
                 Debug.Log("image");
                 
             }
-            wig = new Paragraph(string.Format("-----------------------------------------------------------", "0", ""), _standardFont);
-            wig.Alignment = Element.ALIGN_LEFT;
-            document.Add(wig);
-            wig = new Paragraph(string.Format("Points  : " + wheelrotation.betMoneyTarget.ToString(), "0", ""), _standardFont);
-            wig.Alignment = Element.ALIGN_LEFT;
-            document.Add(wig);
-            wig = new Paragraph(string.Format("FOR AMUSEMENT PURPOSE ONLY.", "0", ""), _standardFont);
-            wig.Alignment = Element.ALIGN_LEFT;
-            document.Add(wig);
+            para = new Paragraph(string.Format("-----------------------------------------------------------", "0", ""), _standardFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            document.Add(para);
+            para = new Paragraph(string.Format("Points  : " + wheelrotation.betMoneyTarget.ToString(), "0", ""), _standardFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            document.Add(para);
+            para = new Paragraph(string.Format("FOR AMUSEMENT PURPOSE ONLY.", "0", ""), _standardFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            document.Add(para);
 
-            //Step 5: Close the document
+            // Close the document
             document.Close();
             writer.Close();
         }
