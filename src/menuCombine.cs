@@ -527,7 +527,7 @@ public class menuCombine : MonoBehaviour
     {
 
         Debug.Log(PlayerPrefs.GetString(scanNum.text));
-        string[] splitArray = PlayerPrefs.GetString(scanNum.text).Split(char.Parse(","));
+        string[] splitArray = PlayerPrefs.GetString(scanNum.text).Split(',');
 
 
         for (int i = 0; i < 6; i++)
@@ -640,7 +640,7 @@ public class menuCombine : MonoBehaviour
             totalResults++;
             claimTicket = ticketNum;
             okButton.interactable = true;
-            string[] narration = jsonObject.Get_TICKETDETAILS_Result[0].NARRATION.Split(char.Parse(","));
+            string[] narration = jsonObject.Get_TICKETDETAILS_Result[0].NARRATION.Split(',');
             
             anim.SetActive(true);
             if (narration[0] == "ALREADY CLAIMED")
@@ -1631,20 +1631,20 @@ public class menuCombine : MonoBehaviour
 
         ticketNumarray jsonObject = new ticketNumarray();
 
-        UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
         Debug.Log(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
-        yield return zzz.SendWebRequest();
+        yield return www.SendWebRequest();
 
 
 
-        if (zzz.error != null)
+        if (www.error != null)
         {
-            Debug.Log("Error" + zzz.error);
+            Debug.Log("Error" + www.error);
             SceneManager.LoadScene(4);
         }
         else
         {
-            jsonObject = JsonUtility.FromJson<ticketNumarray>(zzz.downloadHandler.text);
+            jsonObject = JsonUtility.FromJson<ticketNumarray>(www.downloadHandler.text);
 
 
 
@@ -1656,7 +1656,7 @@ public class menuCombine : MonoBehaviour
 
 
 
-            Debug.Log(zzz.downloadHandler.text);
+            Debug.Log(www.downloadHandler.text);
             Debug.Log(jsonObject.SaveTicket_Generatenew2_result[0].Ticket_Number);
 
             PlayerPrefs.SetString(tickNumStr, localTic);
@@ -1752,19 +1752,19 @@ public class menuCombine : MonoBehaviour
 
         Debug.Log(info2);
 
-        UnityWebRequest zzz = UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", form);
+        UnityWebRequest www = UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", form);
    
-        yield return zzz.SendWebRequest();
-        Debug.Log(zzz.downloadHandler.text);
-        if (zzz.error != null)
+        yield return www.SendWebRequest();
+        Debug.Log(www.downloadHandler.text);
+        if (www.error != null)
         {
-            Debug.Log("Error" + zzz.error);
+            Debug.Log("Error" + www.error);
             SceneManager.LoadScene(4);
         }
         else
         {
 
-            jsonObject = JsonUtility.FromJson<resultsInfo>(zzz.downloadHandler.text);
+            jsonObject = JsonUtility.FromJson<resultsInfo>(www.downloadHandler.text);
 
 
 
@@ -1773,9 +1773,9 @@ public class menuCombine : MonoBehaviour
 
 
 
-            if (zzz.error != null)
+            if (www.error != null)
             {
-                Debug.Log("Error" + zzz.error);
+                Debug.Log("Error" + www.error);
                 SceneManager.LoadScene(0);
             }
             else
@@ -1805,7 +1805,7 @@ public class menuCombine : MonoBehaviour
 
     }
 
-    #region fucklast
+    #region last results
     public IEnumerator getLastApiAll()
     {
         Debug.Log("how");

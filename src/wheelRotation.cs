@@ -182,7 +182,7 @@ public class wheelRotation : MonoBehaviour
         Debug.Log(currentTime);
         nextDraw.text = nextDrawTime.ToString("t");
 
-        double f = value - (float)(currentTime.Second);
+        double f = value - currentTime.Second;
         Debug.Log(f);
         timer = f;
     }
@@ -242,8 +242,7 @@ public class wheelRotation : MonoBehaviour
             opti = true;
         }
 
-        TimeSpan timespan;
-        timespan = TimeSpan.FromSeconds(milli);
+        TimeSpan timespan = TimeSpan.FromSeconds(milli);
         if (timespan.Seconds < 10)
             timerText.text = "0" + timespan.Minutes.ToString() + ": 0" + timespan.Seconds.ToString();
 
@@ -676,9 +675,7 @@ public class wheelRotation : MonoBehaviour
 
     public void langChangeFunc()
     {
-        int intValue = 0;
-
-        intValue = dropLang.value;
+        int intValue = dropLang.value;
         Debug.Log(intValue);
         languageChange(intValue);
     }
@@ -839,30 +836,30 @@ public class wheelRotation : MonoBehaviour
         }
       
     }
-   IEnumerator ticketInfAPI(string info, string info2,string info3)
+   IEnumerator ticketInfAPI(string items, string quantity,string points)
     {
-        ticketNumarray etg = new ticketNumarray();
+        ticketNumarray ticketInfo = new ticketNumarray();
 
-        UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
 
         Debug.Log(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.urlFour + "&usercode=" + loginID.logedId);
-        yield return zzz.SendWebRequest();
+        yield return www.SendWebRequest();
 
-        if (zzz.error != null)
+        if (www.error != null)
         {
-            Debug.Log("Error" + zzz.error);
+            Debug.Log("Error" + www.error);
             SceneManager.LoadScene(4);
         }
         else
         {
-            etg = JsonUtility.FromJson<ticketNumarray>(zzz.downloadHandler.text);
-            ticketNumprint = etg.SaveTicket_Generatenew2_result[0].Ticket_Number;
+            ticketInfo = JsonUtility.FromJson<ticketNumarray>(www.downloadHandler.text);
+            ticketNumprint = ticketInfo.SaveTicket_Generatenew2_result[0].Ticket_Number;
 
             ticketNumLength = ticketNumprint.Length;
-            Debug.Log(zzz.downloadHandler.text);
+            Debug.Log(www.downloadHandler.text);
 
-            Debug.Log(etg.SaveTicket_Generatenew2_result[0].Ticket_Number);
-            StartCoroutine(sendInfoAPI(info, etg.SaveTicket_Generatenew2_result[0].Ticket_Number,info2,info3));
+            Debug.Log(ticketInfo.SaveTicket_Generatenew2_result[0].Ticket_Number);
+            StartCoroutine(sendInfoAPI(items, ticketInfo.SaveTicket_Generatenew2_result[0].Ticket_Number,quantity,points));
 
         }
     }
@@ -1007,7 +1004,7 @@ public class wheelRotation : MonoBehaviour
 
     string datetime3;
     public DateTime dateValue5;
-    IEnumerator sendInfoAPI(string info,string ticketNumber,string info2,string info3)
+    IEnumerator sendInfoAPI(string items,string ticketNumber,string quantity,string points)
     {
     
         resultsInfo rt = new resultsInfo();
@@ -1021,13 +1018,13 @@ public class wheelRotation : MonoBehaviour
         form.AddField("ticketnumber", ticketNumber);
         form.AddField("totalqty", betMoney.ToString());
         form.AddField("totalpoints", betMoney.ToString());
-        form.AddField("number", info);
-        form.AddField("qty", info2);
-        form.AddField("point", info3);
-        form.AddField("numbers1", info);
-        form.AddField("setnames", info3);
+        form.AddField("number", items);
+        form.AddField("qty", quantity);
+        form.AddField("point", points);
+        form.AddField("numbers1", items);
+        form.AddField("setnames", points);
         form.AddField("IMEIno", imeii);
-        Debug.Log(info2);
+        Debug.Log(quantity);
         UnityWebRequest www = UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", form);
 
         yield return www.SendWebRequest();
@@ -1162,9 +1159,8 @@ public class wheelRotation : MonoBehaviour
 
 
             string savingPath = this.Print.path;
-            int length = savingPath.Length - 4;
-            string newString = savingPath.Substring(0, length);
-            System.IO.File.Move(savingPath, newString + "  deleted.pdf");
+            string s = savingPath.Substring(0, savingPath.Length - 4);
+            System.IO.File.Move(savingPath, s + "  deleted.pdf");
             mainMoney = cbc.api_result[0].Balance;
             mainMoneytext.text = mainMoney.ToString("f0");
             touchDisable.SetActive(false);
