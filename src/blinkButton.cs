@@ -12,7 +12,7 @@ public class blinkButton : MonoBehaviour
     void Start()
     {
         image = GetComponent<Image>();
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
     void Update()
     {

@@ -79,7 +79,7 @@ public class loginID: MonoBehaviour
         int count = 0;
         foreach (System.Diagnostics.Process p in System.Diagnostics.Process.GetProcesses())
         {
-            if (((string)p.ProcessName) == Application.productName)
+            if (p.ProcessName == Application.productName)
             {
                 count++;
             }
@@ -96,8 +96,7 @@ public class loginID: MonoBehaviour
         deviceName = SystemInfo.deviceModel;
         imei = SystemInfo.deviceUniqueIdentifier;
 
-        int x = SystemInfo.systemMemorySize;
-        ram = x.ToString();
+        ram = SystemInfo.systemMemorySize.ToString();
 
 
         networkErrortext.text = networkError;
@@ -122,8 +121,8 @@ public class loginID: MonoBehaviour
     }
     public void changeTimeZone()
     {
-        TimeZoneInfo cst = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
-        Debug.Log(TimeZoneInfo.ConvertTime(System.DateTime.Now, cst));
+        TimeZoneInfo indiaTime = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
+        Debug.Log(TimeZoneInfo.ConvertTime(System.DateTime.Now, indiaTime));
     }
     void loginTrig()
     {

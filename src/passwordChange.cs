@@ -25,7 +25,7 @@ public class passwordChange : MonoBehaviour
     {
         if(newPassword.text == confirmPassword.text)  
         {
-            StartCoroutine(takebuttonAPI());
+            StartCoroutine(changePasswordAPI());
         }
         else
         { passResult.text = "New Passwords do not match"; }
@@ -34,7 +34,7 @@ public class passwordChange : MonoBehaviour
 
   
 
-    IEnumerator takebuttonAPI()
+    IEnumerator changePasswordAPI()
     {
         passwordObj passinfo = new passwordObj();
 
@@ -53,8 +53,7 @@ public class passwordChange : MonoBehaviour
             yield break;
         }
         //parse the response 
-        string WWWTextTemp = www.downloadHandler.text;
-        passinfo = JsonUtility.FromJson<passwordObj>(WWWTextTemp);
+        passinfo = JsonUtility.FromJson<passwordObj>(www.downloadHandler.text);
         
        if (passinfo != null && passinfo.api_result != null && passinfo.api_result.Length > 0 && passinfo.api_result[0].Column1== "Password updated.") 
         {
